@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class FunkyEntity : FContainer
+{
+	public FunkyEntity()
+	{
+	}
+	
+	public virtual void Advance()
+	{
+		
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using Zoo;
+
+public class HoldingPenLotData : LotData 
+{
+    public override Lot CreateLot(int index)
+    {
+        return new HoldingPenLot(this, index);
+    }
+
+    public override Footer CreateFooter()
+    {
+        return new HoldingPenLotFooter(this);
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class HoldingPenPlot : Plot
+{
+	public AnimalData animal;
+
+	public int count;
+
+	public FSprite bg;
+
+	public FSprite toySprite;
+
+	public DualLabel countLabel;
+
+	public bool isFirstTime = true;
+
+	public HoldingPenPlot(AnimalData animal, int count, int index) : base(index)
+	{
+		this.animal = animal;
+		this.count = count;
+		base.AddChild(this.bg = new FSprite("Explore/" + animal.region.slug + "/PlotBG"));
+		float num = 2f;
+		FSprite fSprite = new FSprite(animal.bigElement);
+		fSprite.color = Color.black;
+		fSprite.alpha = 0.2f;
+		fSprite.y = -1f + num;
+		base.AddChild(fSprite);
+		fSprite = new FSprite(animal.bigElement);
+		fSprite.y = num;
+		base.AddChild(fSprite);
+		this.countLabel = new DualLabel(DZFonts.SMALL_BOLD, string.Empty, Color.white, DZColors.TEXT_SHADOW);
+		this.countLabel.SetPosition(0f, -11f);
+		base.AddChild(this.countLabel);
+		this.UpdateCount();
+	}
+
+	public void UpdateCount()
+	{
+		this.countLabel.text = DZFonts.MULTIPLY_X_CHAR + this.count.ToString();
+	}
+}
