@@ -29,7 +29,7 @@ public class AccountData
 		return amount;
 	}
 
-	public int Set (string identifier, int amount)
+	public int Set (string identifier, int amount = 1)
 	{
 		if (dict.ContainsKey(identifier)) {
 			dict[identifier] = amount;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SprocketRx.Properties;
 
 public class AircraftPopup : Popup
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SprocketRx.Properties;
 
 public class AnimalPatternPopup : Popup
 {

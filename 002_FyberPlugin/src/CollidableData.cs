@@ -8,6 +8,12 @@ public class CollidableData
 	public Vector2 anchor = new Vector2(0.5f, 0.1f);
 	public Vector2 offset = new Vector2(0f, 0f);
 	public CollidableDataType type;
+	public string[] flipbookSprites;
+	public int[] flipbookFrames;
+	public string lightSpritePath;
+	public string[] lightFlipbookSprites;
+	public int[] lightFlipbookFrames;
+	public float animFrameTime;
 
 	public CollidableData(RXRect rect) : this(string.Empty, rect, CollidableDataType.Standard)
 	{
@@ -39,6 +45,42 @@ public class CollidableData
 	public CollidableData SetOffset(float x, float y)
 	{
 		this.offset = new Vector2(x, y);
+		return this;
+	}
+	
+	public CollidableData SetFlipbookSprites(string[] sprites)
+	{
+		this.flipbookSprites = sprites;
+		return this;
+	}
+	
+	public CollidableData SetFlipbookFrames(int[] frames)
+	{
+		this.flipbookFrames = frames;
+		return this;
+	}
+	
+	public CollidableData SetLightSprite(string path)
+	{
+		this.lightSpritePath = path;
+		return this;
+	}
+	
+	public CollidableData SetLightFlipbookSprites(string[] sprites)
+	{
+		this.lightFlipbookSprites = sprites;
+		return this;
+	}
+	
+	public CollidableData SetLightFlipbookFrames(int[] frames)
+	{
+		this.lightFlipbookFrames = frames;
+		return this;
+	}
+	
+	public CollidableData SetAnimFrameTime(float time)
+	{
+		this.animFrameTime = time;
 		return this;
 	}
 }

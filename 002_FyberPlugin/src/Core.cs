@@ -7,7 +7,6 @@
  * Pausing saves everything; Refresh re-inits the managers after data is reloaded.
  */
 using System;
-using Prime31;
 using UnityEngine;
 
 /// <summary>
@@ -127,6 +126,7 @@ public class Core: FContainer {
 	//SINGLETONS
 	public static AnimalPedia animalPedia;
 	public static Hatter hatter;
+	public static Decorator decorator;
 	public static ToyManager toyManager;
 	
 	public static DataManager globalDataManager;
@@ -135,6 +135,7 @@ public class Core: FContainer {
 	public static ZooData zooData;
 	public static SettingsData settingsData;
 	public static SceneryData sceneryData;
+	public static StoreData storeData;
 	public static StatsData statsData;
 	public static Tipper tipper;
 	public static Accountant accountant;
@@ -215,6 +216,7 @@ public class Core: FContainer {
 		
 		animalPedia = new AnimalPedia();
 		hatter = new Hatter();
+		decorator = new Decorator();
 		toyManager = new ToyManager();
 		
 		cloudManager = new CloudManager();
@@ -224,6 +226,7 @@ public class Core: FContainer {
 		statsData = new StatsData();
 		settingsData = new SettingsData();
 		sceneryData = new SceneryData();
+		storeData = new StoreData();
 		accountant = new Accountant();
 		paperboy = new Paperboy();
 		tipper = new Tipper();
@@ -241,7 +244,7 @@ public class Core: FContainer {
 			new ManageableData[]{playerData, zooData, statsData, questManager});
 		
 		localDataManager = new DataManager("local",
-			new ManageableData[]{sceneryData,settingsData});
+			new ManageableData[]{sceneryData,settingsData,storeData});
 		
 		//Let global data manager save to the cloud
 		globalDataManager.shouldSaveToCloud = true;
@@ -250,6 +253,7 @@ public class Core: FContainer {
 		animalPedia.Setup();
 		// These setups run before any save data is loaded into the data objects.
 		hatter.Setup();
+		decorator.Setup();
 		toyManager.Setup();
 		
 		//Populate the singletons from data from file

@@ -5,7 +5,7 @@
  */
 using UnityEngine;
 
-public class HappyEventCard : Card
+public class HappyEventCard : TakeoutCard
 {
 	public HappyEventIncident incident;
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zoo;
 
 public class HoldingPenLotData : LotData 
 {

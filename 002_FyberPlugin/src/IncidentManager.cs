@@ -27,7 +27,7 @@ public class IncidentManager
 	public void Update() {
 		if (ZooSection.instance == null) return;
 
-		this.secondsUntilCheckIncident -= Config.ACCOUNTANT_TIME_MULTIPLIER * UnityEngine.Time.deltaTime;
+		this.secondsUntilCheckIncident -= (float)(Config.ACCOUNTANT_TIME_MULTIPLIER * UnityEngine.Time.deltaTime);
 		
 		// While an incident is active the countdown keeps falling below zero, so a check runs on
 		// the first frame after the incident ends.

@@ -8,7 +8,7 @@ public class InfoManager {
 
 	public void Update() {
 		if (ZooSection.instance != null) {
-			secondsUntilCheckInfo -= Time.deltaTime * Config.ACCOUNTANT_TIME_MULTIPLIER;
+			secondsUntilCheckInfo -= (float)(Time.deltaTime * Config.ACCOUNTANT_TIME_MULTIPLIER);
 			if (secondsUntilCheckInfo <= 0) {
 				secondsUntilCheckInfo = 60f;
 

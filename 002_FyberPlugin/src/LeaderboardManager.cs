@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using GameKit;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;

@@ -3,7 +3,7 @@
 /// afterwards; it stops being valid once the incident manager's current incident is a different
 /// one.
 /// </summary>
-public class LostHatCard : Card
+public class LostHatCard : TakeoutCard
 {	
 	public LostHatIncident incident;
 	

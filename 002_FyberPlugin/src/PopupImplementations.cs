@@ -15,7 +15,7 @@ public class AlertPopup : Popup
 	public SimpleButton okButton;
 	public SimpleButton cancelButton;
 	
-	public AlertPopup(string title, string message, float height, bool canCancel)
+	public AlertPopup(string title, string message, float height, bool canCancel = false)
 	{
 		width = Config.POPUP_WIDTH;
 		
@@ -79,7 +79,12 @@ public class AlertPopup : Popup
 		}
 	}
 	
-	
+	public override void Disable ()
+	{
+		base.Disable();
+		okButton.button.isTouchable = false;
+		if (cancelButton != null) cancelButton.button.isTouchable = false;
+	}
 }
 
 #endregion

@@ -70,7 +70,7 @@ public class ScratchTab : FContainer {
         this.ListenForUpdate(this.HandleUpdate);
     }
 
-    public void DoTapEffect(float alpha) {
+    public void DoTapEffect(float alpha = 1f) {
         Core.sectionEffectManager.ShowButtonHighlight(this.background, new Vector2(0.0f, this.background.sprite.height / 2 - 5), this.background.sprite.width - 5, this.background.sprite.height - 5, Color.white.CloneWithNewAlpha(alpha));
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using npr;
 
 public class SectionManager : FContainer {
 	

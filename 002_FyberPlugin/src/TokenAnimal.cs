@@ -19,7 +19,7 @@ public class TokenAnimal : FContainer
 	public float timeUntilWiggleSound = 5;
 
 	//---------------------------------------------------------
-	public TokenAnimal(AnimalData animal, float anchorY) {
+	public TokenAnimal(AnimalData animal, float anchorY = 0.5f) {
 		this.animal = animal; _anchorY = anchorY;
 
 		AddChild(shadowSprite = new FSprite("Extra/animal_shadow_big"));

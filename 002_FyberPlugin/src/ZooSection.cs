@@ -234,7 +234,7 @@ public class ZooSection : Section
         }
     }
 
-    public void GoToLot(int lotIndex, bool shouldGoInstantly)
+    public void GoToLot(int lotIndex, bool shouldGoInstantly = false)
     {
         int indexDiff = activeLotIndex - lotIndex;
         

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.AudioClip (Unity engine): a named clip with no sound.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+	}
+}

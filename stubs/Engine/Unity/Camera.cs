@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Camera (Unity engine): plain state; nothing is rendered.
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+	}
+}

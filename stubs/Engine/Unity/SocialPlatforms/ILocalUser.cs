@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.SocialPlatforms.ILocalUser (Unity engine): the signed-in player.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser : IUserProfile
+	{
+		bool authenticated { get; }
+
+		void Authenticate(Action<bool> callback);
+	}
+}

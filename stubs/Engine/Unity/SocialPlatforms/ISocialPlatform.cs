@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.SocialPlatforms.ISocialPlatform (Unity engine): what Social hands its calls on to.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
+
+		void ReportScore(long score, string board, Action<bool> callback);
+
+		void ShowAchievementsUI();
+
+		void ShowLeaderboardUI();
+	}
+}

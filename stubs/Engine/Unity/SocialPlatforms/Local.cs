@@ -1,0 +1,55 @@
+// Stand-in for UnityEngine.SocialPlatforms.Local (Unity engine): the platform Social uses until a plugin
+// activates its own; a local player signed in once asked, scores and progress kept in memory.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public class Local : ISocialPlatform
+	{
+		private class LocalUser : ILocalUser
+		{
+			public bool authenticated { get; private set; }
+
+			public void Authenticate(Action<bool> callback)
+			{
+				authenticated = true;
+				if (callback != null) callback(true);
+			}
+		}
+
+		private readonly LocalUser _localUser = new LocalUser();
+
+		// Best score per board and progress per achievement, as reported
+		public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
+		public readonly Dictionary<string, double> progress = new Dictionary<string, double>();
+
+		public ILocalUser localUser { get { return _localUser; } }
+
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			bool ok = _localUser.authenticated;
+			if (ok) this.progress[achievementID] = progress;
+			if (callback != null) callback(ok);
+		}
+
+		public void ReportScore(long score, string board, Action<bool> callback)
+		{
+			bool ok = _localUser.authenticated;
+			if (ok)
+			{
+				long best;
+				if (!scores.TryGetValue(board, out best) || score > best) scores[board] = score;
+			}
+			if (callback != null) callback(ok);
+		}
+
+		public void ShowAchievementsUI()
+		{
+		}
+
+		public void ShowLeaderboardUI()
+		{
+		}
+	}
+}

@@ -1,0 +1,141 @@
+// Stand-in for the Unity player (Unity engine host): builds the GameObject the game's scene would hold,
+// runs frames at a fixed 1/60 s and plays the command script's input (see README: "Command script").
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public static class GameHost
+{
+	// Exceptions the game threw during frames: Unity logs them and goes on, so does the host
+	public static List<Exception> exceptions = new List<Exception>();
+
+	public static GameObject gameObject;
+
+	public static bool isQuit { get { return Application.quitRequested; } }
+
+	// The scene: Futile, the start class and the MonoBehaviours the code looks up on Futile's GameObject
+	public static void Boot()
+	{
+		EngineLoop.Reset();
+		exceptions.Clear();
+		gameObject = new GameObject("Futile");
+		gameObject.AddComponent<Futile>();
+		gameObject.AddComponent<DZMain>();
+		gameObject.AddComponent<DZGiftClient>();
+		gameObject.AddComponent<DZNews>();
+		gameObject.AddComponent<DZStore>();
+		gameObject.AddComponent<Purchaser>();
+		RunFrames(1);
+	}
+
+	public static void RunFrames(int count)
+	{
+		for (int i = 0; i < count && !isQuit; i++)
+		{
+			try
+			{
+				EngineLoop.RunFrame();
+			}
+			catch (Exception e)
+			{
+				exceptions.Add(e);
+				Console.Error.WriteLine("Exception: " + e);
+			}
+		}
+	}
+
+	// A touch that begins at x,y (Futile points, origin at the centre, y up) and ends on the next frame
+	public static void Tap(float x, float y)
+	{
+		Vector2 pixels = new Vector2(x * Futile.displayScale + Screen.width / 2f, y * Futile.displayScale + Screen.height / 2f);
+		Input.SetTouches(new Touch(0, pixels, TouchPhase.Began));
+		RunFrames(1);
+		Input.SetTouches(new Touch(0, pixels, TouchPhase.Ended));
+		RunFrames(1);
+	}
+
+	public static bool TapLabel(string text)
+	{
+		Vector2 pos;
+		if (!FScreenReport.TryFindLabel(text, out pos)) return false;
+		Tap(pos.x, pos.y);
+		return true;
+	}
+
+	public static void PressBack()
+	{
+		Input.PressKey(KeyCode.Escape);
+		RunFrames(1);
+	}
+
+	public static void Pause()
+	{
+		EngineLoop.SendApplicationPause(true);
+	}
+
+	public static void Resume()
+	{
+		EngineLoop.SendApplicationPause(false);
+		RunFrames(1);
+	}
+
+	// Runs one command of the script; false when the run should end
+	public static bool RunCommand(string line, TextWriter output)
+	{
+		string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0 || parts[0].StartsWith("#")) return !isQuit;
+		string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+		switch (parts[0])
+		{
+			case "frames":
+				RunFrames(int.Parse(arg, CultureInfo.InvariantCulture));
+				break;
+			case "tap":
+				string[] xy = arg.Split(' ');
+				float x, y;
+				if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+				{
+					Tap(x, y);
+				}
+				else if (!TapLabel(arg))
+				{
+					output.WriteLine("no label \"" + arg + "\" on the screen");
+				}
+				break;
+			case "key":
+				if (arg == "escape") PressBack();
+				else output.WriteLine("unknown key: " + arg);
+				break;
+			case "pause":
+				Pause();
+				break;
+			case "resume":
+				Resume();
+				break;
+			case "show":
+				foreach (string shown in FScreenReport.Describe()) output.WriteLine(shown);
+				output.WriteLine("--");
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				output.WriteLine("unknown command: " + parts[0]);
+				break;
+		}
+		return !isQuit;
+	}
+
+	public static void Run(TextReader script, TextWriter output)
+	{
+		Boot();
+		string line;
+		while (!isQuit && (line = script.ReadLine()) != null)
+		{
+			if (!RunCommand(line, output)) break;
+		}
+		output.Flush();
+	}
+}
