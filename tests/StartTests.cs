@@ -33,6 +33,9 @@ public class StartTests : GameTest
 	public void BackKeyAsksToQuitAndOkQuits()
 	{
 		Boot();
+		Tap("Next!");
+		Tap("Next!");
+		Tap("Ok!");
 		GameHost.PressBack();
 		GameHost.RunFrames(60);
 		Assert.Contains("label \"Quit game?\"", Screen());

@@ -16,10 +16,11 @@ public class BuildToast : Toast
 		this.penData = penData;
 		priority = 1;
 		
-		string title = penData.animalData.title.ToUpper();
+		AnimalData animal = penData.animalData;
+		string title = animal.title.ToUpper();
 		if(buildRegion)
 		{
-			Setup("BUILDING A " + title + " PEN!", new Color(0.35f, 0.6f, 0.95f));
+			Setup("BUILDING " + animal.titleArticle.ToUpper() + " " + title + " PEN!", new Color(0.35f, 0.6f, 0.95f));
 		}
 		else
 		{

@@ -277,7 +277,7 @@ public class GardenLot : Lot
 	{
 	}
 
-	public override void UpdateMode(float duration)
+	public override void UpdateMode(float duration = 0f)
 	{
 		Color color;
 		if(_zooMode == ZooMode.Disco)

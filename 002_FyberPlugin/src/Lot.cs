@@ -31,7 +31,7 @@ public class Lot : FContainer
 		return "PLACEHOLDER";
 	}
 	
-	public virtual void UpdateMode(float duration = 0f)
+	public virtual void UpdateMode(float duration)
 	{
 		
 	}

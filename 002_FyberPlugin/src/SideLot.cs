@@ -72,7 +72,7 @@ public class SideLot : Lot
 	{
 	}
 
-	public override void UpdateMode(float duration)
+	public override void UpdateMode(float duration = 0f)
 	{
 		Color color;
 		if(_zooMode == ZooMode.Disco)

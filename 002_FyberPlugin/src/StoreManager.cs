@@ -1,10 +1,10 @@
 /*
  * The in-app store: the product ids and what each pack gives, the zoopedia entitlement, and the
  * bridge to the billing Purchaser. Product ids are StoreIdPrefix + the short id. Init registers
- * every product with the billing builder; onBillerReady marks the store available and asks
- * DZStore for current pack sizes, which come back through Core.storeData and
- * UpdateIAPDataFromSaveData. A completed purchase credits the pack through the accountant under
- * the source "iap", or unlocks the zoopedia, and saves at once.
+ * every product with the billing builder; onBillerReady marks the store available. DZStore's
+ * current pack sizes come back through Core.storeData and UpdateIAPDataFromSaveData. A completed
+ * purchase credits the pack through the accountant under the source "iap", or unlocks the
+ * zoopedia, and saves at once.
  */
 using System.Collections.Generic;
 using System.Text;
@@ -76,11 +76,6 @@ public static class StoreManager
 	{
 		DZDebug.Log("StoreManager: biller ready = " + success);
 		StoreDataAvailable = success;
-
-		if (success && DZStore.instance != null)
-		{
-			DZStore.instance.CheckForStoreIfNeeded();
-		}
 	}
 
 	public static void onPurchaseComplete(Product product)

@@ -1,6 +1,7 @@
 // Host-facing part of the Futile stand-in (the renderer's stand-in): describes what the screen shows
-// and finds labels by text. A node shows when it and all its ancestors are visible and its alpha
-// times theirs is above 0; stages are walked in Futile.stages order, each depth first in draw order.
+// and finds labels by text. A node shows when its position lies on the screen and it and all its
+// ancestors are visible with their alphas multiplied above 0; stages are walked in Futile.stages
+// order, each depth first in draw order.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,12 +17,12 @@ public static class FScreenReport
 		Walk(delegate(FNode node)
 		{
 			FLabel label = node as FLabel;
-			if (label != null)
+			if (label != null && IsOnScreen(GetLabelScreenPosition(label)))
 			{
 				string text = (label.text ?? string.Empty).Replace("\n", "\\n");
 				lines.Add("label \"" + text + "\" at " + FormatPosition(GetLabelScreenPosition(label)));
 			}
-			if (node is FSingleTouchableInterface || node is FMultiTouchableInterface)
+			if ((node is FSingleTouchableInterface || node is FMultiTouchableInterface) && IsOnScreen(GetTouchableScreenPosition(node)))
 			{
 				lines.Add("button " + node.GetType().Name + " at " + FormatPosition(GetTouchableScreenPosition(node)));
 			}
@@ -52,7 +53,7 @@ public static class FScreenReport
 		Walk(delegate(FNode node)
 		{
 			FLabel label = node as FLabel;
-			if (label != null && matches(label))
+			if (label != null && matches(label) && IsOnScreen(GetLabelScreenPosition(label)))
 			{
 				found = label;
 				return true;
@@ -86,6 +87,12 @@ public static class FScreenReport
 			if (WalkNode(children[i], alpha, visit)) return true;
 		}
 		return false;
+	}
+
+	// What lies off the screen (a lot scrolled away) is not shown
+	private static bool IsOnScreen(Vector2 position)
+	{
+		return Math.Abs(position.x) <= Futile.screen.halfWidth && Math.Abs(position.y) <= Futile.screen.halfHeight;
 	}
 
 	private static Vector2 GetLabelScreenPosition(FLabel label)

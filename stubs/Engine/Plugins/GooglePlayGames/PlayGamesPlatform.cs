@@ -1,0 +1,161 @@
+// Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): the social platform once
+// activated. Scores and achievement progress are kept in memory; leaderboard and achievement screens
+// show nothing; the cloud save slots are kept in cloud_state.json in the data folder and need a
+// signed-in player and cloud save enabled. Forgotten on engine reset.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GooglePlayGames.BasicApi;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames
+{
+	public class PlayGamesPlatform : ISocialPlatform
+	{
+		private const string CLOUD_FILE = "cloud_state.json";
+
+		private static PlayGamesClientConfiguration _config;
+		private static PlayGamesPlatform _instance;
+
+		static PlayGamesPlatform()
+		{
+			EngineLoop.OnReset += Forget;
+		}
+
+		private readonly PlayGamesLocalUser _localUser = new PlayGamesLocalUser();
+
+		// Best score per board and progress per achievement, as reported
+		public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
+		public readonly Dictionary<string, double> progress = new Dictionary<string, double>();
+
+		private PlayGamesPlatform()
+		{
+		}
+
+		public static void InitializeInstance(PlayGamesClientConfiguration config)
+		{
+			_config = config;
+		}
+
+		// Makes the platform Social.Active and returns it
+		public static PlayGamesPlatform Activate()
+		{
+			if (_instance == null) _instance = new PlayGamesPlatform();
+			Social.Active = _instance;
+			return _instance;
+		}
+
+		public ILocalUser localUser
+		{
+			get { return _localUser; }
+		}
+
+		public bool IsAuthenticated()
+		{
+			return _localUser.authenticated;
+		}
+
+		public void ReportScore(long score, string board, Action<bool> callback)
+		{
+			bool ok = _localUser.authenticated;
+			if (ok)
+			{
+				long best;
+				if (!scores.TryGetValue(board, out best) || score > best) scores[board] = score;
+			}
+			if (callback != null) callback(ok);
+		}
+
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			bool ok = _localUser.authenticated;
+			if (ok) this.progress[achievementID] = progress;
+			if (callback != null) callback(ok);
+		}
+
+		public void ShowLeaderboardUI()
+		{
+		}
+
+		public void ShowLeaderboardUI(string leaderboardId)
+		{
+		}
+
+		public void ShowAchievementsUI()
+		{
+		}
+
+		// Answers at once: the slot's bytes (empty when nothing was saved), or a failure when no
+		// player is signed in or cloud save was not enabled at initialization
+		public void LoadState(int slot, OnStateLoadedListener listener)
+		{
+			if (!IsCloudReady())
+			{
+				if (listener != null) listener.OnStateLoaded(false, slot, null);
+				return;
+			}
+			string saved;
+			byte[] data = ReadSlots().TryGetValue(slot.ToString(), out saved) ? Convert.FromBase64String(saved) : new byte[0];
+			if (listener != null) listener.OnStateLoaded(true, slot, data);
+		}
+
+		public void UpdateState(int slot, byte[] data, OnStateLoadedListener listener)
+		{
+			if (!IsCloudReady())
+			{
+				if (listener != null) listener.OnStateSaved(false, slot);
+				return;
+			}
+			Dictionary<string, string> slots = ReadSlots();
+			slots[slot.ToString()] = Convert.ToBase64String(data ?? new byte[0]);
+			Dictionary<string, object> json = new Dictionary<string, object>();
+			foreach (KeyValuePair<string, string> pair in slots)
+			{
+				json[pair.Key] = pair.Value;
+			}
+			File.WriteAllText(CloudPath(), Json.Serialize(json));
+			if (listener != null) listener.OnStateSaved(true, slot);
+		}
+
+		private bool IsCloudReady()
+		{
+			return _localUser.authenticated && _config.isCloudSaveEnabled;
+		}
+
+		private static string CloudPath()
+		{
+			return Path.Combine(Application.persistentDataPath, CLOUD_FILE);
+		}
+
+		// Slot number (as text) to base64 bytes; an unreadable file counts as empty
+		private static Dictionary<string, string> ReadSlots()
+		{
+			Dictionary<string, string> slots = new Dictionary<string, string>();
+			string path = CloudPath();
+			if (!File.Exists(path)) return slots;
+			Dictionary<string, object> json = Json.Deserialize(File.ReadAllText(path)) as Dictionary<string, object>;
+			if (json == null) return slots;
+			foreach (KeyValuePair<string, object> pair in json)
+			{
+				string value = pair.Value as string;
+				if (value == null) continue;
+				try
+				{
+					Convert.FromBase64String(value);
+					slots[pair.Key] = value;
+				}
+				catch (FormatException)
+				{
+				}
+			}
+			return slots;
+		}
+
+		private static void Forget()
+		{
+			_instance = null;
+			_config = default(PlayGamesClientConfiguration);
+		}
+	}
+}

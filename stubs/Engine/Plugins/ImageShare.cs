@@ -1,0 +1,29 @@
+// Stand-in for ImageShare (native sharing plugin): opens no share sheet; keeps the last share.
+// Cleared on engine reset.
+using UnityEngine;
+
+public static class ImageShare
+{
+	public static string lastImagePath;
+	public static string lastMessage;
+	public static int shareCount;
+
+	static ImageShare()
+	{
+		EngineLoop.OnReset += Forget;
+	}
+
+	public static void DoShare(string imagePath, string message)
+	{
+		lastImagePath = imagePath;
+		lastMessage = message;
+		shareCount++;
+	}
+
+	private static void Forget()
+	{
+		lastImagePath = null;
+		lastMessage = null;
+		shareCount = 0;
+	}
+}
