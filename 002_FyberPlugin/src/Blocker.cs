@@ -41,7 +41,7 @@ public class Blocker : FButton
 	
 	public void Show (float duration)
 	{
-		if(container != _holder) _holder.AddChild(this);
+		if(container != _holder) _holder.AddChildAtBack(this);
 		
 		Go.killAllTweensWithTarget(this);
 		Go.to(this, Mathf.Max(0.01f, duration), new TweenConfig().floatProp("alpha", _shownAlpha).onComplete(HandleShowComplete));

@@ -111,12 +111,17 @@ public class EntranceLot : Lot
 		this.AddCollidable(EntranceCD.benchRightCD, width - 6f, lOT_VISIBLE_HEIGHT - 53f);
 		this.AddCollidable(EntranceCD.benchRightCD, width - 6f + num4, num - 44f);
 		this.AddCollidable(EntranceCD.entryBuildingCD, width - 18f, 12f * Config.WALKWAY_ROWS + 27.5f);
-		this._toyStand = new ToyStandEntity(this.visitorArea, (float)this.index * Config.LOT_WIDTH + 19f + num4, 12f * Config.WALKWAY_ROWS);
-		this.visitorArea.AddEntity(this._toyStand);
+		// The Ball Shop stand appears once toys are unlocked (then or later, in HandleUpdate).
+		if (Core.playerData.areToysUnlocked)
+		{
+			this._toyStand = new ToyStandEntity(this.visitorArea, (float)this.index * Config.LOT_WIDTH + 19f + num4, 12f * Config.WALKWAY_ROWS);
+			this.visitorArea.AddEntity(this._toyStand);
+		}
 	}
 
 	private void HandleUpdate()
 	{
+		if (this._toyStand != null || !Core.playerData.areToysUnlocked) return;
 		float num = 0f;
 		this._toyStand = new ToyStandEntity(this.visitorArea, (float)this.index * Config.LOT_WIDTH + 19f + num, 12f * Config.WALKWAY_ROWS);
 		this.visitorArea.AddEntity(this._toyStand);

@@ -133,14 +133,14 @@ public class FXManager
 			}
 		}
 
-		// The settings are loaded after the audio, so the switch is followed every frame.
+		// Sources added since the last frame follow the mute switch too.
 		this.UpdateMute();
 	}
 
 	// ---------------------------------------------------------------------------
 	private bool ShouldMute()
 	{
-		return this._isMuted || (Core.settingsData != null && !Core.settingsData.sfxOn);
+		return this._isMuted;
 	}
 
 	private void UpdateMute()

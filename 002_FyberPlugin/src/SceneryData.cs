@@ -15,11 +15,14 @@ public class SceneryData : ManageableData
 	}
 
 	/// <summary>
-	/// Replaces any layout already kept for the same pen.
+	/// Replaces any layout already kept for the same pen, and gives the pen its layout so a lot
+	/// built again for it looks the same.
 	/// </summary>
 	public void AddSceneryData(SceneryLotData sceneryLotData)
 	{
 		_lotDatasByPenSlug[sceneryLotData.penSlug] = sceneryLotData;
+		PenData penData = Core.zooData.GetPenForSlug(sceneryLotData.penSlug);
+		if (penData != null) penData.sceneryLotData = sceneryLotData;
 	}
 
 	public void RemoveSceneryData(SceneryLotData sceneryLotData)

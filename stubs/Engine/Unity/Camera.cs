@@ -3,5 +3,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
+		// ScratchPage tweens Futile's camera colour
+		public Color backgroundColor { get; set; }
 	}
 }

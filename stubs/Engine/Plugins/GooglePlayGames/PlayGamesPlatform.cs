@@ -1,7 +1,7 @@
 // Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): the social platform once
 // activated. Scores and achievement progress are kept in memory; leaderboard and achievement screens
 // show nothing; the cloud save slots are kept in cloud_state.json in the data folder and need a
-// signed-in player and cloud save enabled. Forgotten on engine reset.
+// signed-in player and cloud save enabled. An engine reset signs the player out and forgets scores.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,7 @@ namespace GooglePlayGames
 			EngineLoop.OnReset += Forget;
 		}
 
-		private readonly PlayGamesLocalUser _localUser = new PlayGamesLocalUser();
+		private PlayGamesLocalUser _localUser = new PlayGamesLocalUser();
 
 		// Best score per board and progress per achievement, as reported
 		public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
@@ -152,9 +152,16 @@ namespace GooglePlayGames
 			return slots;
 		}
 
+		// The one platform object stays (the game keeps it in statics, as AndroidCloudBinding does
+		// across a restart in the host), with a signed-out player and nothing reported
 		private static void Forget()
 		{
-			_instance = null;
+			if (_instance != null)
+			{
+				_instance._localUser = new PlayGamesLocalUser();
+				_instance.scores.Clear();
+				_instance.progress.Clear();
+			}
 			_config = default(PlayGamesClientConfiguration);
 		}
 	}

@@ -1,0 +1,147 @@
+// Sign-in, cloud saves, sharing, ads and leaderboards (jobs #58-#63).
+using System.Collections.Generic;
+using System.IO;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+public class OnlineTests : GameTest
+{
+	private static void StartZoo()
+	{
+		Boot();
+		GameHost.TapLabel("Next!"); GameHost.RunFrames(60);
+		GameHost.TapLabel("Next!"); GameHost.RunFrames(60);
+		GameHost.TapLabel("Ok!"); GameHost.RunFrames(60);
+		AssertNoExceptions();
+	}
+
+	private static bool Shows(string text)
+	{
+		return Screen().Contains("label \"" + text + "\"");
+	}
+
+	// The button of the sign-in popup (its title reads the same)
+	private static void TapSignInButton()
+	{
+		Vector2 pos = Vector2.zero;
+		foreach (string line in FScreenReport.Describe())
+		{
+			if (!line.StartsWith("label \"Sign In\" at (")) continue;
+			string[] xy = line.Substring(line.IndexOf('(') + 1).TrimEnd(')').Split(", ");
+			pos = new Vector2(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
+		}
+		GameHost.Tap(pos.x, pos.y);
+		GameHost.RunFrames(60);
+		AssertNoExceptions();
+	}
+
+	// Options › Cloud while signed out › Sign In
+	private static void SignInThroughCloudButton()
+	{
+		Tap("MENU");
+		Tap("Options");
+		Tap("Cloud");
+		Assert.True(Shows("Sign In"));
+		TapSignInButton();
+	}
+
+	// What the cloud stand-in keeps in its file (slot 0, decoded)
+	private string CloudText()
+	{
+		Dictionary<string, object> slots = (Dictionary<string, object>)Json.Deserialize(File.ReadAllText(Path.Combine(dataPath, "cloud_state.json")));
+		return System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String((string)slots["0"]));
+	}
+
+	// #62
+	[Fact]
+	public void SignInPopupSignsInAndIsRemembered()
+	{
+		StartZoo();
+		Assert.False(Social.localUser.authenticated);
+		SignInThroughCloudButton();
+		Assert.True(Social.localUser.authenticated);
+		Assert.True(File.Exists(Path.Combine(dataPath, "signed_in.txt")));
+		Assert.Null(Core.popupManager.currentPopup);
+		GameHost.Pause();
+
+		Boot();
+		GameHost.Resume();
+		Assert.True(Social.localUser.authenticated);
+	}
+
+	// #58, #59
+	[Fact]
+	public void CloudSaveOfAnotherDeviceIsLoadedThenDeleted()
+	{
+		StartZoo();
+		SignInThroughCloudButton();
+		// Another device's save, ahead in xp, put in the cloud through the game's binding
+		int coins = Core.playerData.coins;
+		Core.playerData.coins = 777;
+		Core.playerData.xp += 100;
+		string otherSave = Core.globalDataManager.GetSaveDataString();
+		Core.playerData.coins = coins;
+		Core.playerData.xp -= 100;
+		AndroidCloudBinding cloud = AndroidCloudBinding.GetInstance();
+		cloud.SetString("device_name_othertablet", "Tablet");
+		cloud.SetString("device_global_othertablet", otherSave);
+		cloud.SetString("device_summary_othertablet", DZUtils.StringifyStringDict(new Dictionary<string, string> { { "xp", (Core.playerData.xp + 100).ToString() } }));
+		cloud.SaveToCloud();
+		Assert.Contains("othertablet", CloudText());
+		Tap("CLOSE");
+
+		Tap("MENU");
+		Tap("Options");
+		Tap("Cloud");
+		Assert.IsType<CloudPanel>(Core.panelManager.currentPanel);
+		System.Console.WriteLine(Screen());
+		Tap("Tablet");
+		Tap("Ok!");
+		Assert.Equal(777, Core.playerData.coins);
+	}
+
+	// #60
+	[Fact]
+	public void StatsShareSendsAScreenshot()
+	{
+		StartZoo();
+		Tap("MENU");
+		Tap("Stats");
+		Tap("SHARE");
+		Assert.Equal(1, ImageShare.shareCount);
+		Assert.True(File.Exists(ImageShare.lastImagePath));
+	}
+
+	// #61
+	[Fact]
+	public void CrossPromoShowsAnInterstitialEveryFifthExitAfterSecondRegion()
+	{
+		StartZoo();
+		for (int i = 0; i < 5; i++) Core.crossPromoManager.DoCrossPromoCheck();
+		Assert.Empty(ChartboostSDK.Chartboost.interstitialsShown);
+		Core.playerData.tutorialAccounts.Set("SecondRegion", 1);
+		Core.settingsData.toddlerModeOn = true;
+		for (int i = 0; i < 5; i++) Core.crossPromoManager.DoCrossPromoCheck();
+		Assert.Empty(ChartboostSDK.Chartboost.interstitialsShown);
+		Core.settingsData.toddlerModeOn = false;
+		for (int i = 0; i < 5; i++) Core.crossPromoManager.DoCrossPromoCheck();
+		Assert.Single(ChartboostSDK.Chartboost.interstitialsShown);
+	}
+
+	// #63
+	[Fact]
+	public void LeaderboardButtonAsksToSignInThenScoresAreSubmitted()
+	{
+		StartZoo();
+		Tap("MENU");
+		GameHost.Tap(47, -116);
+		GameHost.RunFrames(60);
+		Tap("High Scores");
+		Assert.True(Shows("Sign In"));
+		TapSignInButton();
+		Core.zooData.AddAnimalToZoo(Core.animalPedia.regions[0].animalDatas[0]);
+		PlayGamesPlatform platform = (PlayGamesPlatform)Social.Active;
+		Assert.Equal(1, platform.scores[LeaderboardManager.totalAnimalsLB]);
+	}
+}
