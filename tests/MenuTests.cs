@@ -244,7 +244,12 @@ public class MenuTests : GameTest
 		Tap("Ok!"); // the newspapers tutorial
 		Assert.Equal(1, Core.playerData.tutorialAccounts.Get("Newspapers"));
 		Assert.IsType<PaperSelectPanel>(Core.panelManager.currentPanel);
-		System.Console.WriteLine(Screen());
+		Tap("Outback Observer");
+		Assert.True(Shows("No Review Yet"));
+		Tap("Ok!");
+		Tap("The Farm Times");
+		Assert.IsType<PaperReviewPopup>(Core.popupManager.currentPopup);
+		Assert.True(Screen().Contains("label \"Grade: "));
 	}
 
 	// #48
@@ -262,14 +267,19 @@ public class MenuTests : GameTest
 		GameHost.RunFrames(120);
 		AssertNoExceptions();
 		Assert.IsType<BusSection>(Core.sectionManager.currentSection);
-		System.Console.WriteLine(Screen());
+		Tap("Next!");
+		Tap("Next!");
+		Tap("Ok!");
+		GameHost.Tap(0, 0); // starts; left alone, the bus falls and crashes
 		for (int i = 0; i < 60 && !(BusGame.instance != null && BusGame.instance.isGameOver); i++) GameHost.RunFrames(60);
 		AssertNoExceptions();
 		Assert.True(BusGame.instance.isGameOver);
 		GameHost.RunFrames(60);
-		System.Console.WriteLine(Screen());
+		Assert.True(Shows("GAME OVER!"));
 		Tap("TO ZOO?");
-		System.Console.WriteLine(Screen());
+		Tap("Ok!");
+		GameHost.RunFrames(60);
+		Assert.IsType<ZooSection>(Core.sectionManager.currentSection);
 	}
 
 	// #64
@@ -296,7 +306,6 @@ public class MenuTests : GameTest
 		int bux = Core.playerData.bux;
 		Core.sectionManager.ForceShowSection(SectionType.Zoo);
 		GameHost.RunFrames(90);
-		System.Console.WriteLine(Screen());
 		Tap("Next!");
 		Tap("Ok!");
 		Assert.Equal(bux + 10, Core.playerData.bux);
@@ -305,7 +314,7 @@ public class MenuTests : GameTest
 
 	// #66
 	[Fact]
-	public void TierRisesWithAnimalsAndIsCelebratedOnce()
+	public void TierFollowsAnimalCountAndRisingShowsATierCard()
 	{
 		StartZoo();
 		Assert.Equal("Tiny", Core.tierManager.currentTier.name);

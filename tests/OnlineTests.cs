@@ -95,10 +95,22 @@ public class OnlineTests : GameTest
 		Tap("Options");
 		Tap("Cloud");
 		Assert.IsType<CloudPanel>(Core.panelManager.currentPanel);
-		System.Console.WriteLine(Screen());
+		Assert.True(Shows("Recommended Save"));
 		Tap("Tablet");
+		Assert.True(Shows("Load from Cloud?"));
 		Tap("Ok!");
 		Assert.Equal(777, Core.playerData.coins);
+
+		Tap("MENU");
+		Tap("Options");
+		Tap("Cloud");
+		Tap("SETTINGS");
+		Tap("Delete Cloud Data");
+		Tap("Ok!");
+		Tap("Ok!");
+		Assert.DoesNotContain("device_name_othertablet", cloud.GetAllKeys());
+		GameHost.Pause();
+		Assert.DoesNotContain("othertablet", CloudText());
 	}
 
 	// #60

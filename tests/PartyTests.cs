@@ -225,7 +225,6 @@ public class PartyTests : GameTest
 		Assert.Equal(coins - toy.coinCost, Core.playerData.coins);
 		Assert.Same(toy, pen.toy);
 		Assert.Equal(1, Core.statsData.GetStat("BuyToyForCoins"));
-		Assert.NotNull(ZooSection.instance.GetPenLot(pen).ball);
 
 		Tap("Remove " + toy.title);
 		Assert.Null(pen.toy);

@@ -158,9 +158,10 @@ public class ZooTests : GameTest
 		Assert.Equal(xp + 1, Core.playerData.xp);
 		Assert.Empty(sleepCards.cards);
 		Assert.DoesNotContain("label \"WAKE UP!\"", Screen());
+		Assert.Contains("label \"(AWAKE)\"", Screen());
 	}
 
-	// Ten pens, all asleep, with one bux
+	// Ten pens, all asleep, and the given bux
 	static void TenSleepingPens(int bux)
 	{
 		for (int i = 0; i < 10; i++)
@@ -383,20 +384,19 @@ public class ZooTests : GameTest
 	[Fact]
 	public void MaxedPenOpensGarden()
 	{
-		RegionData farm = null;
 		BootWith(() =>
 		{
-			farm = Core.animalPedia.GetRegionWithSlug("Farm");
+			RegionData farm = Core.animalPedia.GetRegionWithSlug("Farm");
 			AddAnimals("sheep", Config.MAX_ANIMALS_PER_PEN - 1);
 			Assert.False(farm.HasGarden());
 			AddAnimals("sheep", 1);
 			Assert.True(farm.HasGarden());
 			Assert.Contains(Core.cardManager.cardStacksByType[CardType.Star].cards, card => card is GardenTrophyCard);
 		});
-		farm = Core.animalPedia.GetRegionWithSlug("Farm");
 		ZooSection zoo = ZooSection.instance;
-		Assert.IsType<GardenLotData>(zoo.GetLotDataAtIndex(farm.gardenIndex));
-		zoo.GoToLot(farm.gardenIndex, true);
+		int gardenIndex = Core.animalPedia.GetRegionWithSlug("Farm").gardenIndex;
+		Assert.IsType<GardenLotData>(zoo.GetLotDataAtIndex(gardenIndex));
+		zoo.GoToLot(gardenIndex, true);
 		GameHost.RunFrames(10);
 		Assert.Contains("label \" STATUE GARDEN\"", Screen());
 		Tap("FREEDOM\nPROGRESS");
