@@ -39,19 +39,24 @@ public class RescueTests : GameTest
 
 	private static ScratchPage StartRescue(string regionSlug, params string[] doneTutorials)
 	{
+		BootAtHelipad(regionSlug, 1000, doneTutorials);
+		Tap("START RESCUE!");
+		Tap("Next!");
+		Tap("Next!");
+		Tap("Ok!");
+		return Page();
+	}
+
+	private static void BootAtHelipad(string regionSlug, int coins, params string[] doneTutorials)
+	{
 		BootPastIntro(doneTutorials);
 		Core.playerData.tutorialAccounts.Set("Balloon", 1);
 		RegionData region = Core.animalPedia.GetRegionWithSlug(regionSlug);
 		Unlock(Farm);
 		Unlock(region);
 		Core.playerData.currentRegion = region;
-		Core.playerData.coins = 1000;
+		Core.playerData.coins = coins;
 		GoToLot("HELIPAD");
-		Tap("START RESCUE!");
-		Tap("Next!");
-		Tap("Next!");
-		Tap("Ok!");
-		return Page();
 	}
 
 	private static ScratchPage Page()
@@ -195,6 +200,17 @@ public class RescueTests : GameTest
 		Assert.Same(Farm, page.region);
 		Assert.Equal(1, Core.statsData.GetStat("exCount_Farm"));
 		Assert.Contains("label \"ATTEMPTS LEFT\"", Screen());
+	}
+
+	[Fact]
+	public void StartRescueWithoutEnoughCoinsOffersTheStore()
+	{
+		BootAtHelipad("Farm", 99);
+		Tap("START RESCUE!");
+		Assert.Contains("Need more coins!", Screen());
+		Assert.Equal(99, Core.playerData.coins);
+		Assert.Equal(0, Core.statsData.GetStat("exCount_Farm"));
+		Assert.IsType<ZooSection>(Core.sectionManager.currentSection);
 	}
 
 	[Fact]

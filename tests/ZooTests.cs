@@ -402,4 +402,18 @@ public class ZooTests : GameTest
 		Tap("FREEDOM\nPROGRESS");
 		Assert.Contains("label \" Freedom Progress\"", Screen());
 	}
+
+	// #13: bux tips come only once the five-animal tutorial has allowed bux
+	[Fact]
+	public void BuxTipsWaitForTheFiveAnimalTutorial()
+	{
+		Boot();
+		Core.tipper.RecalculateTipWeights();
+		for (int i = 0; i < 300; i++) Assert.NotEqual(CoinType.Bux1, Core.tipper.GetRandomCoinType());
+		Core.playerData.tutorialAccounts.Set("FiveAnimal", 1);
+		Core.tipper.RecalculateTipWeights();
+		bool gaveBux = false;
+		for (int i = 0; i < 300; i++) gaveBux |= Core.tipper.GetRandomCoinType() == CoinType.Bux1;
+		Assert.True(gaveBux);
+	}
 }

@@ -36,7 +36,7 @@ public class Tipper
 		this.coinStockpile.GetItem(CoinType.Coin25).weight = 15f + 25f * zooProgress;
 		this.coinStockpile.GetItem(CoinType.Coin100).weight = 5f + 25f * zooProgress;
 		this.coinStockpile.GetItem(CoinType.Coin1000).weight = 0f + 5f * zooProgress;
-		this.coinStockpile.GetItem(CoinType.Bux1).weight = 8f - 7f * zooProgress * allowBux;
+		this.coinStockpile.GetItem(CoinType.Bux1).weight = (8f - 7f * zooProgress) * allowBux;
 		
 		this.coinStockpile.ResetLiveWeights();		
 	}
