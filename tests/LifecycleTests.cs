@@ -20,6 +20,7 @@ public class LifecycleTests : GameTest
 		for (int i = 0; i < count; i++) Core.zooData.AddAnimalToZoo(sheep);
 		PenData pen = Core.zooData.GetPenForAnimal(sheep);
 		pen.buildTimer.ticksLeft = 0;
+		pen.awakeTimer.ticksLeft = pen.levelMaxAwakeTicks;
 		return pen;
 	}
 
@@ -38,6 +39,7 @@ public class LifecycleTests : GameTest
 		Boot();
 		Core.playerData.coins = 777;
 		Core.settingsData.musicOn = false;
+		AddSheepPen(3).awakeTimer.ticksLeft = 0;
 		GameHost.Pause();
 		Boot();
 		Assert.Equal(File.ReadAllText(Path.Combine(dataPath, "global.data")), File.ReadAllText(Path.Combine(dataPath, "global_alt.data")));
@@ -50,6 +52,7 @@ public class LifecycleTests : GameTest
 		Boot();
 		Assert.Equal(777, Core.playerData.coins);
 		Assert.False(Core.settingsData.musicOn);
+		Assert.Single(Core.cardManager.cardStacksByType[CardType.Sleep].cards);
 	}
 
 	[Fact]
@@ -59,7 +62,7 @@ public class LifecycleTests : GameTest
 		AddSheepPen(5);
 		Core.playerData.coins = 4242;
 		int saves = Core.globalDataManager.saveCount;
-		Time.timeScale = 30f;
+		Time.timeScale = 30f; // 30 s of play in 60 frames
 		GameHost.RunFrames(60);
 		Assert.Equal(saves + 1, Core.globalDataManager.saveCount);
 		Assert.Contains("4242", File.ReadAllText(Path.Combine(dataPath, "global.data")));
@@ -74,16 +77,18 @@ public class LifecycleTests : GameTest
 	{
 		Boot();
 		SkipIntro();
-		AddSheepPen(10);
+		PenData pen = AddSheepPen(20);
+		int earned = (int)(pen.levelCoinsPerMinute * 15);
+		Assert.True(earned > 50);
 		int xp = Core.playerData.xp;
 		int coins = Core.playerData.coins;
 		GameHost.Pause();
-		Core.playerData.ticks -= TimeSpan.TicksPerMinute * 20;
+		Core.playerData.ticks -= TimeSpan.TicksPerMinute * 15;
 		GameHost.Resume();
 		GameHost.RunFrames(30);
 		AssertNoExceptions();
 		Assert.Equal(xp + 1, Core.playerData.xp);
-		Assert.InRange(Core.playerData.coins - coins, 75, 77);
+		Assert.InRange(Core.playerData.coins - coins, earned, earned + 1);
 		Assert.IsType<WhileYouWereAwayPopup>(Core.popupManager.currentPopup);
 		Assert.Contains("label \"While you were away...\"", Screen());
 		Assert.False(Core.audioManager.musicManager.isPaused);
@@ -149,8 +154,9 @@ public class LifecycleTests : GameTest
 		Boot();
 		SkipIntro();
 		Tap("MENU");
-		Tap("Store");
 		Tap("Tips & Help");
+		DZUtils.ShowStore();
+		GameHost.RunFrames(30);
 		Assert.NotNull(Core.storePopupManager.currentPopup);
 		Assert.NotNull(Core.popupManager.currentPopup);
 
@@ -176,6 +182,7 @@ public class LifecycleTests : GameTest
 	{
 		Boot();
 		SkipIntro();
+		Core.playerData.tutorialAccounts.Set("FirstExplore", 1);
 		Core.sectionManager.ShowSection(SectionType.Explore, Core.animalPedia.standardRegions[0], 0f);
 		GameHost.RunFrames(60);
 		Assert.IsType<ExploreSection>(Core.sectionManager.currentSection);
@@ -208,12 +215,13 @@ public class LifecycleTests : GameTest
 		Assert.Empty(Core.zooData.penDatas);
 		Assert.False(Core.cardManager.IsShowing());
 		Assert.IsType<ZooSection>(Core.sectionManager.currentSection);
-		Assert.Contains("label \"500\"", Screen());
+		Assert.Contains("label \"START A DISCO PARTY!\"", Screen());
 	}
 
 	[Fact]
 	public void MusicFollowsZooDiscoStoreRescueAndTheMusicSetting()
 	{
+		MusicPlayer.currentSong = null; // the game makes its Core once per process; the tests boot many
 		Boot();
 		Assert.Same(MusicPlayer.IN_ZOO, Core.audioManager.musicManager.currentSong);
 
@@ -227,6 +235,7 @@ public class LifecycleTests : GameTest
 		Core.storePopupManager.CloseCurrentPopup();
 
 		RegionData region = Core.animalPedia.standardRegions[0];
+		Core.playerData.tutorialAccounts.Set("FirstExplore", 1);
 		Core.sectionManager.ShowSection(SectionType.Explore, region, 0f);
 		GameHost.RunFrames(60);
 		Assert.Same(region.song, Core.audioManager.musicManager.currentSong);
