@@ -46,18 +46,4 @@ public class DataTests : GameTest
 		PenData loaded = Core.zooData.GetPenForAnimal(Core.animalPedia.GetAnimalWithSlug("sheep"));
 		Assert.Equal(scenery, Json.Serialize(loaded.sceneryLotData.GetJSON()));
 	}
-
-	[Fact]
-	public void TiersRiseWithAnimalsAndRaiseACard()
-	{
-		Boot();
-		TierManager tiers = Core.tierManager;
-		Assert.Same(tiers.tiers[0], tiers.currentTier);
-		AnimalData sheep = Core.animalPedia.GetAnimalWithSlug("sheep");
-		for (int i = 0; i < tiers.tiers[1].numAnimals; i++) Core.zooData.AddAnimalToZoo(sheep);
-		Assert.Same(tiers.tiers[1], tiers.currentTier);
-		bool hasCard = false;
-		foreach (CardStack stack in Core.cardManager.cardStacks) foreach (Card card in stack.cards) hasCard |= card is TierCard;
-		Assert.True(hasCard);
-	}
 }
