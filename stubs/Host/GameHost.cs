@@ -99,7 +99,7 @@ public static class GameHost
 				{
 					Tap(x, y);
 				}
-				else if (!TapLabel(arg))
+				else if (!TapLabel(arg.Replace("\\n", "\n")))
 				{
 					output.WriteLine("no label \"" + arg + "\" on the screen");
 				}
