@@ -3,8 +3,8 @@
  * "Audio/FX/" and kept. Each PlaySound takes a source from a small pool of AudioSources on the
  * audio manager's GameObject (a free one, else a new one, else the one started longest ago),
  * sets its clip, volume, pan and pitch, and plays it now or after a delay. Nothing plays while
- * muted (isMuted, or sound effects switched off in the settings); muting also silences the extra
- * sources others register, such as the zoo's crowd loop.
+ * muted (isMuted, which SettingsData.Init sets from the sound setting); muting also silences the
+ * extra sources others register, such as the zoo's crowd loop.
  */
 using System;
 using System.Collections.Generic;
@@ -85,15 +85,14 @@ public class FXManager
 		source.panStereo = pan;
 		source.pitch = pitch;
 
-		bool shouldMute = this.ShouldMute();
-		source.mute = shouldMute;
+		source.mute = this._isMuted;
 
 		if (delay > 0f)
 		{
 			this._delayedSources.Add(source);
 			this._delays.Add(delay);
 		}
-		else if (!shouldMute)
+		else if (!this._isMuted)
 		{
 			source.Play();
 		}
@@ -108,7 +107,7 @@ public class FXManager
 			return;
 		}
 		this._extraSources.Add(source);
-		source.mute = this.ShouldMute();
+		source.mute = this._isMuted;
 	}
 
 	public void RemoveExtraAudioSource(AudioSource source)
@@ -126,33 +125,24 @@ public class FXManager
 				AudioSource source = this._delayedSources[i];
 				this._delayedSources.RemoveAt(i);
 				this._delays.RemoveAt(i);
-				if (!this.ShouldMute())
+				if (!this._isMuted)
 				{
 					source.Play();
 				}
 			}
 		}
-
-		// Sources added since the last frame follow the mute switch too.
-		this.UpdateMute();
 	}
 
 	// ---------------------------------------------------------------------------
-	private bool ShouldMute()
-	{
-		return this._isMuted;
-	}
-
 	private void UpdateMute()
 	{
-		bool shouldMute = this.ShouldMute();
 		for (int i = 0; i < this._sources.Count; i++)
 		{
-			this._sources[i].mute = shouldMute;
+			this._sources[i].mute = this._isMuted;
 		}
 		for (int i = 0; i < this._extraSources.Count; i++)
 		{
-			this._extraSources[i].mute = shouldMute;
+			this._extraSources[i].mute = this._isMuted;
 		}
 	}
 
