@@ -1,7 +1,8 @@
 // Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): the social platform once
-// activated. Scores and achievement progress are kept in memory; leaderboard and achievement screens
-// show nothing; the cloud save slots are kept in cloud_state.json in the data folder and need a
-// signed-in player and cloud save enabled. An engine reset signs the player out and forgets scores.
+// activated. Scores and achievement progress are kept in memory as on the local platform it extends;
+// leaderboard and achievement screens show nothing; the cloud save slots are kept in cloud_state.json
+// in the data folder and need a signed-in player and cloud save enabled. An engine reset signs the
+// player out and forgets scores.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +12,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace GooglePlayGames
 {
-	public class PlayGamesPlatform : ISocialPlatform
+	public class PlayGamesPlatform : Local
 	{
 		private const string CLOUD_FILE = "cloud_state.json";
 
@@ -24,10 +25,6 @@ namespace GooglePlayGames
 		}
 
 		private PlayGamesLocalUser _localUser = new PlayGamesLocalUser();
-
-		// Best score per board and progress per achievement, as reported
-		public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
-		public readonly Dictionary<string, double> progress = new Dictionary<string, double>();
 
 		private PlayGamesPlatform()
 		{
@@ -46,7 +43,7 @@ namespace GooglePlayGames
 			return _instance;
 		}
 
-		public ILocalUser localUser
+		public override ILocalUser localUser
 		{
 			get { return _localUser; }
 		}
@@ -56,33 +53,7 @@ namespace GooglePlayGames
 			return _localUser.authenticated;
 		}
 
-		public void ReportScore(long score, string board, Action<bool> callback)
-		{
-			bool ok = _localUser.authenticated;
-			if (ok)
-			{
-				long best;
-				if (!scores.TryGetValue(board, out best) || score > best) scores[board] = score;
-			}
-			if (callback != null) callback(ok);
-		}
-
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-		{
-			bool ok = _localUser.authenticated;
-			if (ok) this.progress[achievementID] = progress;
-			if (callback != null) callback(ok);
-		}
-
-		public void ShowLeaderboardUI()
-		{
-		}
-
 		public void ShowLeaderboardUI(string leaderboardId)
-		{
-		}
-
-		public void ShowAchievementsUI()
 		{
 		}
 

@@ -24,18 +24,18 @@ namespace UnityEngine.SocialPlatforms
 		public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 		public readonly Dictionary<string, double> progress = new Dictionary<string, double>();
 
-		public ILocalUser localUser { get { return _localUser; } }
+		public virtual ILocalUser localUser { get { return _localUser; } }
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			bool ok = _localUser.authenticated;
+			bool ok = localUser.authenticated;
 			if (ok) this.progress[achievementID] = progress;
 			if (callback != null) callback(ok);
 		}
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
-			bool ok = _localUser.authenticated;
+			bool ok = localUser.authenticated;
 			if (ok)
 			{
 				long best;
