@@ -210,7 +210,8 @@ public class PartyTests : GameTest
 			if (e is ToyStandEntity) { Assert.Null(stand); stand = (ToyStandEntity)e; }
 		}
 		Assert.NotNull(stand);
-		TapNode(stand.holder, 0, 18);
+		// Where the stand stands on the entrance lot, not where its holder happens to be
+		TapNode(ZooSection.instance.visitorArea.sortYContainer, stand.x, stand.y + 18);
 		Assert.IsType<ToyConfigPanel>(Core.panelManager.currentPanel);
 		Tap("Next!");
 		Tap("Next!");

@@ -148,7 +148,7 @@ public class ServerTests : GameTest
 	}
 
 	[Fact]
-	public void GiftServerGivesAnIdThenCoinsWithAValidHashOnly()
+	public void GiftServerGivesAnIdThenCoinsAndAHatWithAValidHashOnly()
 	{
 		string secret = null;
 		int giftRequests = 0;
@@ -167,6 +167,8 @@ public class ServerTests : GameTest
 				string good = NBUtils.CalculateMD5Hash("7" + "Velrebex" + "coins" + "" + "500" + secret);
 				return "{\"gifts\":["
 					+ "{\"from_id\":\"7\",\"from\":\"Velrebex\",\"type\":\"coins\",\"gift_string\":\"\",\"quantity\":\"500\",\"hash\":\"" + good + "\"},"
+					+ "{\"from_id\":\"7\",\"from\":\"Velrebex\",\"type\":\"hat\",\"gift_string\":\"BaseballHat\",\"quantity\":\"-1\",\"hash\":\""
+					+ NBUtils.CalculateMD5Hash("7" + "Velrebex" + "hat" + "BaseballHat" + "-1" + secret) + "\"},"
 					+ "{\"from_id\":\"7\",\"from\":\"Velrebex\",\"type\":\"bux\",\"gift_string\":\"\",\"quantity\":\"90\",\"hash\":\"" + good + "\"}]}";
 			}
 			return null;
@@ -180,6 +182,7 @@ public class ServerTests : GameTest
 			SkipIntro();
 			int coins = Core.playerData.coins;
 			int bux = Core.playerData.bux;
+			int hats = Core.playerData.hatSet.GetTotalCount();
 
 			GameHost.Pause();
 			GameHost.Resume();
@@ -192,6 +195,8 @@ public class ServerTests : GameTest
 			RunUntil(() => Core.playerData.coins == coins + 500 && giftRequests == 2);
 			GameHost.RunFrames(30);
 			Assert.Equal(bux, Core.playerData.bux);
+			// A quantity of -1 stands for one hat
+			Assert.Equal(hats + 1, Core.playerData.hatSet.GetTotalCount());
 			Assert.Contains("label \"Velrebex has sent you\\n500 coins.\"", Screen());
 		}
 	}

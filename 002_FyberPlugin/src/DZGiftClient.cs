@@ -135,7 +135,7 @@ public class DZGiftClient : MonoBehaviour
 								}
 								if(toyData == null)				continue;
 
-								Core.playerData.toySet.ModifyToyCount(toyData, quantity);
+								Core.playerData.toySet.ModifyToyCount(toyData, numToys);
 								rewardStr = numToys.ToString() + " " + (quantity>1 ? toyData.title + "s" : toyData.title);
 							}
 							else if(typeStr =="hat")
@@ -150,7 +150,7 @@ public class DZGiftClient : MonoBehaviour
 								}
 								if(hatData == null)				continue;
 
-								Core.playerData.hatSet.ModifyHatCount(hatData, quantity);
+								Core.playerData.hatSet.ModifyHatCount(hatData, numHats);
 								rewardStr = numHats.ToString() + " " + (quantity>1 ? hatData.title + "s" : hatData.title);
 							}
 							else

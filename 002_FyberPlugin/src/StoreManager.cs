@@ -37,8 +37,8 @@ public static class StoreManager
 	private static Purchaser _purchaser;
 
 	/// <summary>
-	/// Remembered in PlayerPrefs, so it outlives a save reset (a restore or a cloud summary can
-	/// also set it again).
+	/// Remembered in PlayerPrefs, not in the save; Reset Game's PlayerPrefs.DeleteAll() clears it
+	/// (a restore or a cloud summary can set it again).
 	/// </summary>
 	public static bool ZoopediaPurchased
 	{

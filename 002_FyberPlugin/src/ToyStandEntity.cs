@@ -34,6 +34,7 @@ public class ToyStandEntity : Entity
 
 		entityArea.sortYContainer.AddChild(holder);
 		entityArea.AddBlockingRect(hitRect);
+		entityArea.entitiesToUpdate.Add(this);
 	}
 
 	public override void Update()
@@ -47,6 +48,7 @@ public class ToyStandEntity : Entity
 
 		holder.RemoveFromContainer();
 		entityArea.RemoveBlockingRect(hitRect);
+		entityArea.entitiesToUpdate.Remove(this);
 	}
 
 	public override void GoToMode(ZooMode zooMode, PenMode penMode, float duration)
