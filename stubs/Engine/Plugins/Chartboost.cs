@@ -1,5 +1,5 @@
-// Stand-in for ChartboostSDK.Chartboost (Chartboost ads plugin): interstitials show nothing but are
-// counted; a rewarded video the code has cached is available, and showing it raises the display,
+// Stand-in for ChartboostSDK.Chartboost (Chartboost ads plugin): an ad shown is a line on the host's
+// output; interstitials are counted; a rewarded video the code has cached is available, and showing it raises the display,
 // complete and dismiss events in that order at once and uses the cache up. Cleared on engine reset.
 using System;
 using System.Collections.Generic;
@@ -42,6 +42,7 @@ namespace ChartboostSDK
 		{
 			if (!_cachedRewardedVideos.Remove(location)) return;
 			rewardedVideosShown.Add(location);
+			Console.Out.WriteLine("Rewarded video: " + location);
 			if (willDisplayVideo != null) willDisplayVideo(location);
 			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo(location, REWARD);
 			if (didDismissRewardedVideo != null) didDismissRewardedVideo(location);
@@ -50,6 +51,7 @@ namespace ChartboostSDK
 		public static void showInterstitial(CBLocation location)
 		{
 			interstitialsShown.Add(location);
+			Console.Out.WriteLine("Interstitial: " + location);
 		}
 
 		private static void Forget()

@@ -1,5 +1,7 @@
-// Stand-in for ImageShare (native sharing plugin): opens no share sheet; keeps the last share.
+// Stand-in for ImageShare (native sharing plugin): the share sheet is a line on the host's output;
+// keeps the last share.
 // Cleared on engine reset.
+using System;
 using UnityEngine;
 
 public static class ImageShare
@@ -18,6 +20,7 @@ public static class ImageShare
 		lastImagePath = imagePath;
 		lastMessage = message;
 		shareCount++;
+		Console.Out.WriteLine("Share: " + message + " [" + imagePath + "]");
 	}
 
 	private static void Forget()

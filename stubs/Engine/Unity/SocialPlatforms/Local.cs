@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.SocialPlatforms.Local (Unity engine): the platform Social uses until a plugin
-// activates its own; a local player signed in once asked, scores and progress kept in memory.
+// activates its own; a local player signed in once asked, scores and progress kept in memory; the
+// leaderboard and achievements screens are lines on the host's output.
 using System;
 using System.Collections.Generic;
 
@@ -46,10 +47,12 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ShowAchievementsUI()
 		{
+			Console.Out.WriteLine("Achievements:" + string.Concat(System.Linq.Enumerable.Select(progress, item => " " + item.Key + "=" + item.Value)));
 		}
 
 		public void ShowLeaderboardUI()
 		{
+			Console.Out.WriteLine("Leaderboards:" + string.Concat(System.Linq.Enumerable.Select(scores, item => " " + item.Key + "=" + item.Value)));
 		}
 	}
 }
