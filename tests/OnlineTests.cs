@@ -156,4 +156,26 @@ public class OnlineTests : GameTest
 		PlayGamesPlatform platform = (PlayGamesPlatform)Social.Active;
 		Assert.Equal(1, platform.scores[LeaderboardManager.totalAnimalsLB]);
 	}
+
+	// Signed in as the zoo grows, or signed out until it has grown: the same two ranks either way.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ZooSizeAchievementsAreUnlockedUpToTheTierWhenSignedIn(bool signInFirst)
+	{
+		StartZoo();
+		if (signInFirst) SignInThroughCloudButton();
+		List<AnimalData> farm = Core.animalPedia.regions[0].animalDatas;
+		for (int i = 0; i < 35; i++) Core.zooData.AddAnimalToZoo(farm[i % farm.Count]);
+		Assert.Equal("Medium", Core.tierManager.currentTier.name);
+		PlayGamesPlatform platform = (PlayGamesPlatform)Social.Active;
+		if (!signInFirst)
+		{
+			Assert.Empty(platform.progress);
+			SignInThroughCloudButton();
+		}
+		Assert.Equal(100.0, platform.progress[LeaderboardManager.achSmallZoo]);
+		Assert.Equal(100.0, platform.progress[LeaderboardManager.achMediumZoo]);
+		Assert.Equal(2, platform.progress.Count);
+	}
 }

@@ -4,7 +4,8 @@
  * can be bought from that rank on; the ranks after the last region have no region. Init builds
  * the table once (the regions exist only after AnimalPedia.Setup), links each region to its tier
  * and sets the rank without any card; UpdateTiers recomputes the rank after the animal count
- * changes and shows a TierCard when it rises to a rank not celebrated before.
+ * changes or a sign-in, unlocks the achievement of every rank reached from the second on, and
+ * shows a TierCard when it rises to a rank not celebrated before.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +21,7 @@ public class TierManager
 	public Tier currentTier;
 	public Tier maxTier;
 	public Tier maxAdminBuildingTier;
+	private List<string> achievementIds = new List<string>();
 
 	public TierManager()
 	{
@@ -30,21 +32,18 @@ public class TierManager
 		if (tiers == null)
 		{
 			tiers = new List<Tier>();
-			// Name, article, colour, animals needed, region slug (null: no region).
-			AddTier("Tiny", "a", 0xB5E655, 0, "Farm");
-			AddTier("Small", "a", 0x7FE05A, 10, "Outback");
-			AddTier("Modest", "a", 0x4FD6A0, 30, "Savanna");
-			AddTier("Decent", "a", 0x47C8E8, 60, "Northern");
-			AddTier("Big", "a", 0x4A9BFF, 100, "Polar");
-			AddTier("Large", "a", 0x7A6CFF, 160, "Jungle");
-			AddTier("Great", "a", 0xB25CFF, 250, "Dino");
-			AddTier("Huge", "a", 0xE855D8, 350, "IceAge");
-			AddTier("Giant", "a", 0xFF5C8A, 475, "City");
-			AddTier("Massive", "a", 0xFF7A3D, 600, "Mountain");
-			AddTier("Mega", "a", 0xFFA530, 800, null);
-			AddTier("Super", "a", 0xFFD030, 1000, null);
-			AddTier("Ultra", "an", 0xFFE866, 1250, null);
-			AddTier("Legendary", "a", 0xFFF2A0, 1500, null);
+			// Name, article, colour, animals needed, region slug (null: no region), achievement id.
+			AddTier("Tiny", "a", 0xB5E655, 0, "Farm", null);
+			AddTier("Small", "a", 0x7FE05A, 10, "Outback", LeaderboardManager.achSmallZoo);
+			AddTier("Medium", "a", 0x4FD6A0, 30, "Savanna", LeaderboardManager.achMediumZoo);
+			AddTier("Big", "a", 0x47C8E8, 60, "Northern", LeaderboardManager.achBigZoo);
+			AddTier("Huge", "a", 0x4A9BFF, 100, "Polar", LeaderboardManager.achHugeZoo);
+			AddTier("Mega", "a", 0x7A6CFF, 160, "Jungle", LeaderboardManager.achMegaZoo);
+			AddTier("Ultra", "an", 0xB25CFF, 250, "Dino", LeaderboardManager.achUltraZoo);
+			AddTier("Super", "a", 0xE855D8, 350, "IceAge", LeaderboardManager.achSuperZoo);
+			AddTier("Epic", "an", 0xFF5C8A, 475, "City", LeaderboardManager.achEpicZoo);
+			AddTier("Uber", "an", 0xFF7A3D, 600, "Mountain", LeaderboardManager.achUberZoo);
+			AddTier("Supreme", "a", 0xFFA530, 800, null, LeaderboardManager.achSupremeZoo);
 
 			maxTier = tiers[tiers.Count - 1];
 			maxAdminBuildingTier = tiers[MAX_ADMIN_BUILDING_TIER_INDEX];
@@ -68,6 +67,11 @@ public class TierManager
 
 		Tier oldTier = currentTier;
 		Tier newTier = GetTierForAnimalCount(Core.zooData.GetZooAnimalCount());
+		// Every rank reached, each time: a sign-in catches up on the ranks reached while signed out.
+		for (int i = 1; i <= newTier.index; i++)
+		{
+			LeaderboardManager.UnlockAchievement(achievementIds[i]);
+		}
 		if (newTier == oldTier) return;
 
 		currentTier = newTier;
@@ -97,8 +101,9 @@ public class TierManager
 		return tiers[tier.index - 1];
 	}
 
-	private void AddTier(string name, string article, uint hexColor, int numAnimals, string regionSlug)
+	private void AddTier(string name, string article, uint hexColor, int numAnimals, string regionSlug, string achievementId)
 	{
+		achievementIds.Add(achievementId);
 		RegionData region = regionSlug == null ? null : Core.animalPedia.GetRegionWithSlug(regionSlug);
 		tiers.Add(new Tier(tiers.Count, name, article, RXUtils.GetColorFromHex(hexColor), numAnimals, region));
 	}
