@@ -333,19 +333,10 @@ public class PartyTests : GameTest
 		return null;
 	}
 
-	// A finger that goes down at `from`, moves to `to` in steps, and lifts
+	// The host's drag, from one point to another (Futile points)
 	static void Drag(Vector2 from, Vector2 to)
 	{
-		Func<Vector2, Vector2> pixels = p => new Vector2(p.x * Futile.displayScale + UnityEngine.Screen.width / 2f, p.y * Futile.displayScale + UnityEngine.Screen.height / 2f);
-		Input.SetTouches(new Touch(0, pixels(from), TouchPhase.Began));
-		GameHost.RunFrames(1);
-		for (int i = 1; i <= 10; i++)
-		{
-			Input.SetTouches(new Touch(0, pixels(Vector2.Lerp(from, to, i / 10f)), TouchPhase.Moved));
-			GameHost.RunFrames(1);
-		}
-		Input.SetTouches(new Touch(0, pixels(to), TouchPhase.Ended));
-		GameHost.RunFrames(1);
+		GameHost.Drag(from.x, from.y, to.x, to.y);
 		GameHost.RunFrames(10);
 		AssertNoExceptions();
 	}

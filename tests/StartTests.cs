@@ -29,17 +29,19 @@ public class StartTests : GameTest
 		Assert.Equal(4321, Core.playerData.coins);
 	}
 
+	// Through the host's script: the balloon bought for 500 of the tutorial's 2,500 coins, then back
+	// and Ok! on "Quit game?"; the app is paused as it closes, so the coins spent are saved
 	[Fact]
-	public void BackKeyAsksToQuitAndOkQuits()
+	public void BackKeyAsksToQuitAndOkQuitsAfterSaving()
 	{
-		Boot();
-		Tap("Next!");
-		Tap("Next!");
-		Tap("Ok!");
-		GameHost.PressBack();
-		GameHost.RunFrames(60);
-		Assert.Contains("label \"Quit game?\"", Screen());
-		Tap("Ok!");
+		string script = string.Join("\n", "frames 60", "tap Next!", "tap Next!", "tap Ok!", "frames 60", "tap MAP", "frames 30",
+			"tap HELIPAD", "frames 90", "tap Next!", "tap Next!", "tap Next!", "tap Ok!", "frames 60", "tap AIRCRAFT\\nHANGAR",
+			"frames 60", "tap Buy Hot Air Balloon", "frames 60", "tap Buy!", "frames 60", "key escape", "frames 30", "tap Ok!", "frames 60");
+		StringWriter output = new StringWriter();
+		GameHost.Run(new StringReader(script), output);
+		Assert.Equal("", output.ToString());
 		Assert.True(GameHost.isQuit);
+		Boot();
+		Assert.Equal(2000, Core.playerData.coins);
 	}
 }

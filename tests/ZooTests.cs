@@ -33,17 +33,10 @@ public class ZooTests : GameTest
 		Tap("Ok!");
 	}
 
-	// A finger pressed at (fromX, y), dragged to (toX, y) over some frames and lifted (Futile points)
+	// A finger pressed at (fromX, y), dragged to (toX, y) and lifted (Futile points)
 	static void Swipe(float fromX, float toX, float y)
 	{
-		const int steps = 6;
-		for (int i = 0; i <= steps; i++)
-		{
-			float x = fromX + (toX - fromX) * i / steps;
-			TouchPhase phase = i == 0 ? TouchPhase.Began : i == steps ? TouchPhase.Ended : TouchPhase.Moved;
-			Input.SetTouches(new Touch(0, new Vector2(x * 4 + 360, y * 4 + 640), phase));
-			GameHost.RunFrames(1);
-		}
+		GameHost.Drag(fromX, y, toX, y);
 		GameHost.RunFrames(30);
 		AssertNoExceptions();
 	}

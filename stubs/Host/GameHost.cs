@@ -47,13 +47,30 @@ public static class GameHost
 	}
 
 	// A touch that begins at x,y (Futile points, origin at the centre, y up) and ends on the next frame
+	static Vector2 ToPixels(float x, float y)
+	{
+		return new Vector2(x * Futile.displayScale + Screen.width / 2f, y * Futile.displayScale + Screen.height / 2f);
+	}
+
 	public static void Tap(float x, float y)
 	{
-		Vector2 pixels = new Vector2(x * Futile.displayScale + Screen.width / 2f, y * Futile.displayScale + Screen.height / 2f);
+		Vector2 pixels = ToPixels(x, y);
 		Input.SetTouches(new Touch(0, pixels, TouchPhase.Began));
 		RunFrames(1);
 		Input.SetTouches(new Touch(0, pixels, TouchPhase.Ended));
 		RunFrames(1);
+	}
+
+	// A touch that begins at x1,y1, moves to x2,y2 over some frames and ends there, as a finger drags
+	public static void Drag(float x1, float y1, float x2, float y2)
+	{
+		const int steps = 6;
+		for (int i = 0; i <= steps; i++)
+		{
+			Vector2 pixels = ToPixels(x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps);
+			Input.SetTouches(new Touch(0, pixels, i == 0 ? TouchPhase.Began : i == steps ? TouchPhase.Ended : TouchPhase.Moved));
+			RunFrames(1);
+		}
 	}
 
 	public static bool TapLabel(string text)
@@ -104,6 +121,11 @@ public static class GameHost
 					output.WriteLine("no label \"" + arg + "\" on the screen");
 				}
 				break;
+			case "drag":
+				float[] points = Array.ConvertAll(arg.Split(' ', StringSplitOptions.RemoveEmptyEntries), p => float.TryParse(p, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN);
+				if (points.Length == 4 && Array.TrueForAll(points, p => !float.IsNaN(p))) Drag(points[0], points[1], points[2], points[3]);
+				else output.WriteLine("drag needs X1 Y1 X2 Y2");
+				break;
 			case "key":
 				if (arg == "escape") PressBack();
 				else output.WriteLine("unknown key: " + arg);
@@ -136,6 +158,8 @@ public static class GameHost
 		{
 			if (!RunCommand(line, output)) break;
 		}
+		// Android pauses an app before it closes it
+		Pause();
 		output.Flush();
 	}
 }
