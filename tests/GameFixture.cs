@@ -1,4 +1,5 @@
-// Boots the game in-process through the host, each test in a fresh data folder.
+// Boots the game in-process through the host, each test in a fresh data folder (the cloud's file in
+// it too) and with RANDOM_SEED 12345, so runs repeat.
 using System;
 using System.IO;
 using Xunit;
@@ -15,6 +16,8 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(dataPath);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
 		Environment.SetEnvironmentVariable("WWW_BASE_URL", null);
+		Environment.SetEnvironmentVariable("CLOUD_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("RANDOM_SEED", "12345");
 	}
 
 	protected static void Boot()

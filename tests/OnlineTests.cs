@@ -46,6 +46,23 @@ public class OnlineTests : GameTest
 		TapSignInButton();
 	}
 
+	// Another device's save, ahead in xp and with 777 coins, put in the cloud through the game's binding
+	private static AndroidCloudBinding PutTabletSaveInCloud()
+	{
+		int coins = Core.playerData.coins;
+		Core.playerData.coins = 777;
+		Core.playerData.xp += 100;
+		string otherSave = Core.globalDataManager.GetSaveDataString();
+		Core.playerData.coins = coins;
+		Core.playerData.xp -= 100;
+		AndroidCloudBinding cloud = AndroidCloudBinding.GetInstance();
+		cloud.SetString("device_name_othertablet", "Tablet");
+		cloud.SetString("device_global_othertablet", otherSave);
+		cloud.SetString("device_summary_othertablet", DZUtils.StringifyStringDict(new Dictionary<string, string> { { "xp", (Core.playerData.xp + 100).ToString() } }));
+		cloud.SaveToCloud();
+		return cloud;
+	}
+
 	// What the cloud stand-in keeps in its file (slot 0, decoded)
 	private string CloudText()
 	{
@@ -76,18 +93,7 @@ public class OnlineTests : GameTest
 	{
 		StartZoo();
 		SignInThroughCloudButton();
-		// Another device's save, ahead in xp, put in the cloud through the game's binding
-		int coins = Core.playerData.coins;
-		Core.playerData.coins = 777;
-		Core.playerData.xp += 100;
-		string otherSave = Core.globalDataManager.GetSaveDataString();
-		Core.playerData.coins = coins;
-		Core.playerData.xp -= 100;
-		AndroidCloudBinding cloud = AndroidCloudBinding.GetInstance();
-		cloud.SetString("device_name_othertablet", "Tablet");
-		cloud.SetString("device_global_othertablet", otherSave);
-		cloud.SetString("device_summary_othertablet", DZUtils.StringifyStringDict(new Dictionary<string, string> { { "xp", (Core.playerData.xp + 100).ToString() } }));
-		cloud.SaveToCloud();
+		AndroidCloudBinding cloud = PutTabletSaveInCloud();
 		Assert.Contains("othertablet", CloudText());
 		Tap("CLOSE");
 
@@ -111,6 +117,34 @@ public class OnlineTests : GameTest
 		Assert.DoesNotContain("device_name_othertablet", cloud.GetAllKeys());
 		GameHost.Pause();
 		Assert.DoesNotContain("othertablet", CloudText());
+	}
+
+	// A player signed in before, both save files unreadable: the start signs in and loads the cloud's best save
+	[Fact]
+	public void StartUpLoadsTheBestCloudSaveWhenBothSaveFilesAreUnreadable()
+	{
+		StartZoo();
+		SignInThroughCloudButton();
+		PutTabletSaveInCloud();
+		GameHost.Pause();
+		File.WriteAllText(Path.Combine(dataPath, "global.data"), "unreadable");
+		File.WriteAllText(Path.Combine(dataPath, "global_alt.data"), "unreadable");
+
+		Boot();
+		Assert.True(Social.localUser.authenticated);
+		Assert.Equal(777, Core.playerData.coins);
+	}
+
+	// Without RANDOM_SEED each fresh install draws its own device slug for its cloud keys
+	[Fact]
+	public void FreshInstallsGetDifferentDeviceSlugs()
+	{
+		System.Environment.SetEnvironmentVariable("RANDOM_SEED", null);
+		Boot();
+		string slug = Core.cloudManager.deviceSlug;
+		System.Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(dataPath, "other"));
+		Boot();
+		Assert.NotEqual(slug, Core.cloudManager.deviceSlug);
 	}
 
 	// #60

@@ -1,7 +1,8 @@
 /*
  * The start class the scene's GameObject carries beside Futile and the game's other MonoBehaviours.
- * Start sets Futile up for a portrait phone, sizes the layout, loads the fonts, puts Core (or the
- * test bed) on the stage and runs the start-up checks; application pauses go to Core.
+ * Start sets Futile up for a portrait phone, sizes the layout, loads the fonts, signs in silently a
+ * player who signed in before (so Core's start-up can reach the cloud), puts Core (or the test bed)
+ * on the stage and runs the start-up checks; application pauses go to Core.
  */
 using UnityEngine;
 
@@ -36,6 +37,7 @@ public class DZMain : MonoBehaviour
 		}
 		
 		LeaderboardManager.Init();
+		LeaderboardManager.AuthenticateSilent();
 		Futile.stage.AddChild(new Core());
 		
 		Core.instance.CheckForNews();

@@ -54,7 +54,7 @@ public class LeaderboardManager
 		pglu.Authenticate(authenticated => {
 			DZDebug.Log("User authenticated = " + authenticated);
 
-			if(authenticated) {
+			if(authenticated && Core.instance != null) {
 				Core.tierManager.UpdateTiers();
 				AndroidCloudBinding.GetInstance().LoadFromCloud();
 			}

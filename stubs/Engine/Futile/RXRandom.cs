@@ -1,6 +1,6 @@
 // Stand-in for RXRandom (Futile framework): random values from a System.Random. The base generator
-// starts from a fixed seed at each engine reset, so runs repeat; PushSeed/PopSeed switch to a
-// generator seeded with a given number and back.
+// is seeded at each engine reset from the clock, or from RANDOM_SEED when set (then runs repeat);
+// PushSeed/PopSeed switch to a generator seeded with a given number and back.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -8,10 +8,9 @@ using UnityEngine;
 
 public static class RXRandom
 {
-	private const int BASE_SEED = 12345;
 	private const string RANDOM_STRING_CHARS = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
 
-	private static System.Random _randomSource = new System.Random(BASE_SEED);
+	private static System.Random _randomSource = NewBaseSource();
 	private static readonly Stack<System.Random> _seedStack = new Stack<System.Random>();
 
 	static RXRandom()
@@ -22,7 +21,13 @@ public static class RXRandom
 	private static void HandleEngineReset()
 	{
 		_seedStack.Clear();
-		_randomSource = new System.Random(BASE_SEED);
+		_randomSource = NewBaseSource();
+	}
+
+	private static System.Random NewBaseSource()
+	{
+		string seed = Environment.GetEnvironmentVariable("RANDOM_SEED");
+		return new System.Random(string.IsNullOrEmpty(seed) ? (int)DateTime.Now.Ticks : int.Parse(seed));
 	}
 
 	public static void PushSeed(int seed)

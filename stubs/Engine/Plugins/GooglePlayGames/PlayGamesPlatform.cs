@@ -1,8 +1,8 @@
 // Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): the social platform once
 // activated. Scores and achievement progress are kept in memory as on the local platform it extends;
 // leaderboard and achievement screens show nothing; the cloud save slots are kept in cloud_state.json
-// in the data folder and need a signed-in player and cloud save enabled. An engine reset signs the
-// player out and forgets scores.
+// in the folder CLOUD_DATA_PATH names, else in the data folder, and need a signed-in player and cloud
+// save enabled. An engine reset signs the player out and forgets scores.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,7 +96,10 @@ namespace GooglePlayGames
 
 		private static string CloudPath()
 		{
-			return Path.Combine(Application.persistentDataPath, CLOUD_FILE);
+			string folder = Environment.GetEnvironmentVariable("CLOUD_DATA_PATH");
+			if (string.IsNullOrEmpty(folder)) folder = Application.persistentDataPath;
+			Directory.CreateDirectory(folder);
+			return Path.Combine(folder, CLOUD_FILE);
 		}
 
 		// Slot number (as text) to base64 bytes; an unreadable file counts as empty
