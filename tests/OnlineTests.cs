@@ -130,6 +130,7 @@ public class OnlineTests : GameTest
 		File.WriteAllText(Path.Combine(dataPath, "global.data"), "unreadable");
 		File.WriteAllText(Path.Combine(dataPath, "global_alt.data"), "unreadable");
 
+		Core.instance = null; // as in a new process, where the sign-in comes before any Core
 		Boot();
 		Assert.True(Social.localUser.authenticated);
 		Assert.Equal(777, Core.playerData.coins);
