@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// One zoo size rank: reached at numAnimals animals in the zoo. name is shown as "<name> ZOO"
 /// after article ("a"/"an") and also names the admin building's art; region is the region whose
-/// aircraft this rank allows buying, or null for the ranks past the last region.
+/// aircraft this rank allows buying, or null for the ranks past the last region; achievementId is the
+/// games service's zoo-size achievement for reaching it (none for the first).
 /// </summary>
 public class Tier
 {
@@ -13,8 +14,9 @@ public class Tier
 	public Color color;
 	public int numAnimals;
 	public RegionData region;
+	public string achievementId;
 
-	public Tier(int index, string name, string article, Color color, int numAnimals, RegionData region)
+	public Tier(int index, string name, string article, Color color, int numAnimals, RegionData region, string achievementId)
 	{
 		this.index = index;
 		this.name = name;
@@ -22,5 +24,6 @@ public class Tier
 		this.color = color;
 		this.numAnimals = numAnimals;
 		this.region = region;
+		this.achievementId = achievementId;
 	}
 }

@@ -21,7 +21,6 @@ public class TierManager
 	public Tier currentTier;
 	public Tier maxTier;
 	public Tier maxAdminBuildingTier;
-	private List<string> achievementIds = new List<string>();
 
 	public TierManager()
 	{
@@ -70,7 +69,7 @@ public class TierManager
 		// Every rank reached, each time: a sign-in catches up on the ranks reached while signed out.
 		for (int i = 1; i <= newTier.index; i++)
 		{
-			LeaderboardManager.UnlockAchievement(achievementIds[i]);
+			LeaderboardManager.UnlockAchievement(tiers[i].achievementId);
 		}
 		if (newTier == oldTier) return;
 
@@ -103,9 +102,8 @@ public class TierManager
 
 	private void AddTier(string name, string article, uint hexColor, int numAnimals, string regionSlug, string achievementId)
 	{
-		achievementIds.Add(achievementId);
 		RegionData region = regionSlug == null ? null : Core.animalPedia.GetRegionWithSlug(regionSlug);
-		tiers.Add(new Tier(tiers.Count, name, article, RXUtils.GetColorFromHex(hexColor), numAnimals, region));
+		tiers.Add(new Tier(tiers.Count, name, article, RXUtils.GetColorFromHex(hexColor), numAnimals, region, achievementId));
 	}
 
 	private Tier GetTierForAnimalCount(int animalCount)

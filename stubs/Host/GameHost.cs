@@ -46,12 +46,13 @@ public static class GameHost
 		}
 	}
 
-	// A touch that begins at x,y (Futile points, origin at the centre, y up) and ends on the next frame
+	// Futile points (origin at the centre, y up) to the screen's pixels, as touches give them
 	static Vector2 ToPixels(float x, float y)
 	{
 		return new Vector2(x * Futile.displayScale + Screen.width / 2f, y * Futile.displayScale + Screen.height / 2f);
 	}
 
+	// A touch that begins at x,y (Futile points) and ends on the next frame
 	public static void Tap(float x, float y)
 	{
 		Vector2 pixels = ToPixels(x, y);
@@ -98,6 +99,18 @@ public static class GameHost
 		RunFrames(1);
 	}
 
+	// The numbers of a command's argument, or null when a part is not a number
+	static float[] ParseNumbers(string arg)
+	{
+		string[] parts = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		float[] numbers = new float[parts.Length];
+		for (int i = 0; i < parts.Length; i++)
+		{
+			if (!float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i])) return null;
+		}
+		return numbers;
+	}
+
 	// Runs one command of the script; false when the run should end
 	public static bool RunCommand(string line, TextWriter output)
 	{
@@ -110,11 +123,10 @@ public static class GameHost
 				RunFrames(int.Parse(arg, CultureInfo.InvariantCulture));
 				break;
 			case "tap":
-				string[] xy = arg.Split(' ');
-				float x, y;
-				if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+				float[] xy = ParseNumbers(arg);
+				if (xy != null && xy.Length == 2)
 				{
-					Tap(x, y);
+					Tap(xy[0], xy[1]);
 				}
 				else if (!TapLabel(arg.Replace("\\n", "\n")))
 				{
@@ -122,8 +134,8 @@ public static class GameHost
 				}
 				break;
 			case "drag":
-				float[] points = Array.ConvertAll(arg.Split(' ', StringSplitOptions.RemoveEmptyEntries), p => float.TryParse(p, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN);
-				if (points.Length == 4 && Array.TrueForAll(points, p => !float.IsNaN(p))) Drag(points[0], points[1], points[2], points[3]);
+				float[] points = ParseNumbers(arg);
+				if (points != null && points.Length == 4) Drag(points[0], points[1], points[2], points[3]);
 				else output.WriteLine("drag needs X1 Y1 X2 Y2");
 				break;
 			case "key":

@@ -1,6 +1,7 @@
 // Stand-in for ChartboostSDK.Chartboost (Chartboost ads plugin): an ad shown is a line on the host's
-// output; interstitials are counted; a rewarded video the code has cached is available, and showing it raises the display,
-// complete and dismiss events in that order at once and uses the cache up. Cleared on engine reset.
+// output; interstitials are counted; a rewarded video the code has cached is available, and showing
+// it raises the display, complete and dismiss events in that order at once and uses the cache up.
+// Cleared on engine reset.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,8 @@
 // Stand-in for GooglePlayGames.PlayGamesPlatform (Google Play Games plugin): the social platform once
 // activated. Scores and achievement progress are kept in memory, and their screens printed, as on the
-// local platform it extends; the cloud save slots are kept in cloud_state.json
-// in the folder CLOUD_DATA_PATH names, else in the data folder, and need a signed-in player and cloud
-// save enabled. An engine reset signs the player out and forgets scores.
+// local platform it extends; the cloud save slots are kept in cloud_state.json in the folder
+// CLOUD_DATA_PATH names, else in the data folder, and need a signed-in player and cloud save enabled.
+// An engine reset signs the player out and forgets scores.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,8 +55,7 @@ namespace GooglePlayGames
 
 		public void ShowLeaderboardUI(string leaderboardId)
 		{
-			long score;
-			Console.Out.WriteLine("Leaderboards:" + (scores.TryGetValue(leaderboardId, out score) ? " " + leaderboardId + "=" + score : ""));
+			PrintScreen("Leaderboards", System.Linq.Enumerable.Where(scores, item => item.Key == leaderboardId));
 		}
 
 		// Answers at once: the slot's bytes (empty when nothing was saved), or a failure when no
@@ -87,7 +86,9 @@ namespace GooglePlayGames
 			{
 				json[pair.Key] = pair.Value;
 			}
-			File.WriteAllText(CloudPath(), Json.Serialize(json));
+			string path = CloudPath();
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllText(path, Json.Serialize(json));
 			if (listener != null) listener.OnStateSaved(true, slot);
 		}
 
@@ -100,7 +101,6 @@ namespace GooglePlayGames
 		{
 			string folder = Environment.GetEnvironmentVariable("CLOUD_DATA_PATH");
 			if (string.IsNullOrEmpty(folder)) folder = Application.persistentDataPath;
-			Directory.CreateDirectory(folder);
 			return Path.Combine(folder, CLOUD_FILE);
 		}
 

@@ -47,12 +47,18 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ShowAchievementsUI()
 		{
-			Console.Out.WriteLine("Achievements:" + string.Concat(System.Linq.Enumerable.Select(progress, item => " " + item.Key + "=" + item.Value)));
+			PrintScreen("Achievements", progress);
 		}
 
 		public void ShowLeaderboardUI()
 		{
-			Console.Out.WriteLine("Leaderboards:" + string.Concat(System.Linq.Enumerable.Select(scores, item => " " + item.Key + "=" + item.Value)));
+			PrintScreen("Leaderboards", scores);
+		}
+
+		// A screen of the service, as one line on the host's output: its title, then each id=value
+		protected static void PrintScreen<T>(string title, IEnumerable<KeyValuePair<string, T>> items)
+		{
+			Console.Out.WriteLine(title + ":" + string.Concat(System.Linq.Enumerable.Select(items, item => " " + item.Key + "=" + item.Value)));
 		}
 	}
 }
