@@ -196,6 +196,7 @@ public class AnimalEntity : Entity, IHoppingEntity {
 			this.shadowSprite.width = this.mainSprite.localRect.width*1.0f;
 			
 			this.hopper.isAwake = false;
+			this.mainHolder.rotation = 0.0f;
 			
 			if (this.hatSprite != null) {
 				this.hatSprite.SetPosition(animalData.smallHatSleepPos);
