@@ -59,8 +59,8 @@ public class AnimalPatternPopup : Popup
 		int bgNum = bgCols * bgRows;
 		for (int k = 0; k < bgNum; k++)
 		{
-			int col = k % bgCols;
-			int row = k / bgCols;
+			int col = minCol + k % bgCols;
+			int row = minRow + k / bgCols;
 			
 			Vector2 pos = new Vector2(col * Config.CHIP_SIZE, row * Config.CHIP_SIZE);
 			FSprite chipSprite = new FSprite("Explore/" + animal.region.slug + "/ChipBG");
