@@ -50,7 +50,7 @@ public class AnimalScratchTab : ScratchTab
 		{
 			if(!animal.IsMystery())
 			{
-				titleLabel.text = animal.GetAnimalTitle();
+				titleLabel.text = animal.GetAnimalTitle().ToUpper();
 				shouldCheckForMystery = false;
 			}
 		}
