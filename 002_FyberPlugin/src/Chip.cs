@@ -64,7 +64,8 @@ public class Chip:FContainer
 		}else{
 			if (highlight != null){
 				Go.killAllTweensWithTarget(highlight);
-				Go.to(highlight, 0.2f, new TweenConfig().floatProp("alpha", 0));
+				ChipHighlight fadingHighlight = highlight;
+				Go.to(fadingHighlight, 0.2f, new TweenConfig().floatProp("alpha", 0).onComplete(tween => fadingHighlight.RemoveFromContainer()));
 				
 				highlight.button.SignalPress -= HandleButtonTap;
 				highlight = null;
