@@ -110,6 +110,7 @@ public class CityStopLightEntity : CollidableEntity {
 			isDiscoing = false;
 			// Leaving disco gives a full period before the next change and picks a random lamp.
 			lightTimer = lightChangeTime;
+			lightIndex = -1;
 			SetTrafficLightIndex(RXRandom.Range(0, 3));
 		}
 	}
