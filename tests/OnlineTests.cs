@@ -80,6 +80,8 @@ public class OnlineTests : GameTest
 		Assert.True(Social.localUser.authenticated);
 		Assert.True(File.Exists(Path.Combine(dataPath, "signed_in.txt")));
 		Assert.Null(Core.popupManager.currentPopup);
+		Tap("Cloud");
+		Assert.True(Shows("No other saves found."));
 		GameHost.Pause();
 
 		Boot();

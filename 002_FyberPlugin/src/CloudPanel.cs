@@ -66,7 +66,7 @@ public class CloudPanel : Panel {
 			
 			bool numSavesIsGreaterThanOne = true;
 			
-			if(saves == null) {
+			if(saves == null || saves.Count == 0) {
 				numSavesIsGreaterThanOne = false;
 			}
 			else if(saves.Count == 1 && saves[0] == bestSave) {
