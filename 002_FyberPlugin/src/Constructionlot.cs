@@ -198,7 +198,7 @@ public class ConstructionLot : Lot
         
         int numWorkers = RXRandom.Range(7, 15);
         while (_workerEntities.Count < numWorkers && (loopLimit++) < 300) {
-            float xx = RXRandom.Range(0 + padding, Config.LOT_WIDTH + 50);
+            float xx = RXRandom.Range(0 + padding, Config.LOT_WIDTH - padding);
             float yy = RXRandom.Range(0 + padding, Config.LOT_HEIGHT - padding);
             if (!_entityArea.CheckPointHit(xx, yy)) {
                 WorkerEntity workerEntity = new WorkerEntity(_entityArea, xx, yy, WorkerEntity.WorkerType.Construction);
