@@ -62,6 +62,7 @@ public static class DZRandom{
 	public static void PushState(int seed, int offset)
 	{
 		DZRandomState s = new DZRandomState(seed, offset, 0);
+		if(_stateStack.Count > 0) _stateStack[_stateStack.Count - 1] = _topState;
 		_stateStack.Add(s);
 		_topState = s;
 	}
