@@ -111,7 +111,7 @@ public class FTextEffect
 		float rotation = GetRotation(idx);
 		Vector2 scale = GetScale(idx);
 		
-		transform.SetRotateThenScale(0.0f,0.0f,scale.x, scale.y, rotation);	
+		transform.SetRotateThenScale(position.x,position.y,scale.x, scale.y, rotation);	
 		return transform;
 	}
 	
@@ -257,7 +257,7 @@ public class FTextEffect
 		public override bool Tween(BaseSequence seq, float time)
 		{
 			val = seq.easeFunction(time, valStart, valDiff, seq.duration);
-			return seq.endTime < time;
+			return time >= seq.duration;
 		}
 	}
 
