@@ -392,6 +392,8 @@ public class ZooTests : GameTest
 		zoo.GoToLot(gardenIndex, true);
 		GameHost.RunFrames(10);
 		Assert.Contains("label \" STATUE GARDEN\"", Screen());
+		EntityArea gardenArea = ((GardenLot)zoo.GetLotDataAtIndex(gardenIndex).lot)._entityArea;
+		Assert.Equal(18, gardenArea.entities.FindAll(entity => entity is CollidableEntity && ((CollidableEntity)entity).collidableData == GardenLot.smallTreeCD).Count);
 		Tap("FREEDOM\nPROGRESS");
 		Assert.Contains("label \" Freedom Progress\"", Screen());
 	}

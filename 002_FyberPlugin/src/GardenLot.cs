@@ -226,7 +226,7 @@ public class GardenLot : Lot
 
     CollidableEntity AddGardenCollidable(CollidableData collidableData, float startX, float startY)
     {
-        return AddZooCollidable(new CollidableEntity(collidableData, _entityArea, startX, startY));
+        return AddGardenCollidable(new CollidableEntity(collidableData, _entityArea, startX, startY));
     }
 
     CollidableEntity AddGardenCollidable(CollidableEntity entity)
