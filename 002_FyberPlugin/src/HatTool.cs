@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class HatTool : FContainer
@@ -100,7 +101,7 @@ public class HatTool : FContainer
 
 	private void ToggleMode()
 	{
-		mode = (HatToolMode)(((int)mode + 1) % 2);
+		mode = (HatToolMode)(((int)mode + 1) % Enum.GetValues(typeof(HatToolMode)).Length);
 		ShowAnimal();
 	}
 
@@ -157,7 +158,8 @@ public class HatTool : FContainer
 		float y3 = animal.bigHatPos.y;
 		float x4 = animal.bigHatSleepPos.x;
 		float num = animal.bigHatSleepPos.y;
-		result = result + "hats.Add(new HatPosition(\"" + animal.slug + "\"," + x + "f," + y + "f," + x2 + "f," + y2 + "f," + x3 + "f," + y3 + "f," + x4 + "f," + num + "f));\n";
+		CultureInfo inv = CultureInfo.InvariantCulture;
+		result = result + "hats.Add(new HatPosition(\"" + animal.slug + "\"," + x.ToString(inv) + "f," + y.ToString(inv) + "f," + x2.ToString(inv) + "f," + y2.ToString(inv) + "f," + x3.ToString(inv) + "f," + y3.ToString(inv) + "f," + x4.ToString(inv) + "f," + num.ToString(inv) + "f));\n";
 	}
 
 	public static string WriteFile(string text)
