@@ -305,7 +305,7 @@ public class HelipadLot : Lot
 		int numWorkers = RXRandom.Range(3, 7);
 		while(_workerEntities.Count < numWorkers && ++safety < 300)
 		{
-			float xPos = RXRandom.Range(0 + hitMarginSide, Config.LOT_WIDTH + 50);
+			float xPos = RXRandom.Range(0 + hitMarginSide, Config.LOT_WIDTH - hitMarginSide);
 			float yPos = RXRandom.Range(0 + hitMarginSide, Config.LOT_HEIGHT - hitMarginSide);
 			
 			if(!_entityArea.CheckPointHit(xPos, yPos))
