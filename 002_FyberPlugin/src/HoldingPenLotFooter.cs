@@ -62,8 +62,12 @@ public class HoldingPenLotFooter : Footer
             }else{
                 subButtonLabel.text = numQuests + " AVAILABLE";
             }
+        }
 
-            holdingLabel.labels[0].text = Core.questManager.GetHeldAnimalCount().ToString();
+        string heldText = Core.questManager.GetHeldAnimalCount().ToString();
+        if(holdingLabel.labels[0].text != heldText)
+        {
+            holdingLabel.labels[0].text = heldText;
             holdingLabel.Align(0.5f);
         }
     }
