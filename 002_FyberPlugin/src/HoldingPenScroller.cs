@@ -134,6 +134,10 @@ public class HoldingPenScroller : FContainer, FCapturedTouchableInterface, FSing
 			this._isDragging = false;
 			this._scroller.EndDrag(x);
 		}
+		else if (this._tapPlot != null && this.SignalPlotTapped != null)
+		{
+			this.SignalPlotTapped(this._tapPlot);
+		}
 		this._tapPlot = null;
 	}
 
