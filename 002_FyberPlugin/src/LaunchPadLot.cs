@@ -225,7 +225,7 @@ public class LaunchPadLot : Lot
 
         while(_workerEntities.Count < numWorkers && ++iterations < 300)
         {
-            float x = RXRandom.Range(0 + margin, Config.LOT_WIDTH + TARMAC_HEIGHT);
+            float x = RXRandom.Range(0 + margin, Config.LOT_WIDTH - margin);
             float y = RXRandom.Range(0 + margin, Config.LOT_HEIGHT - margin);
 
             if (_entityArea.CheckPointHit(x, y))
