@@ -192,6 +192,17 @@ public class OnlineTests : GameTest
 		Core.zooData.AddAnimalToZoo(Core.animalPedia.regions[0].animalDatas[0]);
 		PlayGamesPlatform platform = (PlayGamesPlatform)Social.Active;
 		Assert.Equal(1, platform.scores[LeaderboardManager.totalAnimalsLB]);
+
+		// Signed in, High Scores opens the board of the menu's button alone
+		LeaderboardManager.SubmitCarsPassed(3);
+		StringWriter output = new StringWriter();
+		TextWriter console = System.Console.Out;
+		System.Console.SetOut(output);
+		GameHost.Tap(47, -116);
+		GameHost.RunFrames(60);
+		Tap("High Scores");
+		System.Console.SetOut(console);
+		Assert.Contains("Leaderboards: " + LeaderboardManager.totalAnimalsLB + "=1", output.ToString().Split(System.Environment.NewLine));
 	}
 
 	// Signed in as the zoo grows, or signed out until it has grown: the same two ranks either way.

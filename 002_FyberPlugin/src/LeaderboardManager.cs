@@ -153,7 +153,7 @@ public class LeaderboardManager
 		
 		leaderboardsButton.SignalTap += b => {
 			Core.popupManager.CloseCurrentPopup();
-			OpenLeaderboards();
+			OpenLeaderboardWithId(leaderboardID);
 		};
 		
 		achievementsButton.SignalTap += b => {
