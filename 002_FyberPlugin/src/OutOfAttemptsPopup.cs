@@ -228,7 +228,7 @@ public class OutOfAttemptsPopup : FContainer
 		didBuyMore = true;
 			
 		// The popup closes only when the player taps OK on this thank-you alert.
-		AlertPopup popup = new AlertPopup("Thanks For Watching", "Here are 5 more attempts!", 80, false);
+		AlertPopup popup = new AlertPopup("Thanks For Watching", "Here are "+scratchesToBuy+" more attempt"+scratchesToBuy.PluralS()+"!", 80, false);
 		popup.okButton.SignalTap += (SimpleButton ok2) => {
 				Close(0);
 		};
