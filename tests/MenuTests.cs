@@ -76,6 +76,8 @@ public class MenuTests : GameTest
 		Assert.IsType<MainMenuPanel>(Core.panelManager.currentPanel);
 		Tap("Options");
 		Assert.IsType<OptionsPanel>(Core.panelManager.currentPanel);
+		Tap("BACK");
+		Assert.IsType<MainMenuPanel>(Core.panelManager.currentPanel);
 		Tap("CLOSE");
 		Assert.Null(Core.panelManager.currentPanel);
 		Tap("MENU");
@@ -159,6 +161,7 @@ public class MenuTests : GameTest
 		Assert.True(Shows("Toddler Mode On"));
 		Tap("Ok!");
 		Tap("Close");
+		Tap("BACK");
 		Tap("CLOSE");
 		Tap("MENU");
 		Tap("Store");

@@ -97,7 +97,8 @@ public class OnlineTests : GameTest
 		SignInThroughCloudButton();
 		AndroidCloudBinding cloud = PutTabletSaveInCloud();
 		Assert.Contains("othertablet", CloudText());
-		Tap("CLOSE");
+		GameHost.PressBack();
+		GameHost.RunFrames(30);
 
 		Tap("MENU");
 		Tap("Options");

@@ -67,7 +67,6 @@ public class PanelManager : FContainer {
 	}
 	
 	public void ShowPanel(PanelType panelType, bool shouldCreateHistory) {
-		shouldCreateHistory = false;
 		
 		// Asking for the panel already shown does nothing, which is why NavBar's minimap button
 		// closes rather than reopens it.
