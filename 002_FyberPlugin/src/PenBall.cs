@@ -84,7 +84,7 @@ public class PenBall : Entity
 	override public void Update ()
 	{
 		if (flightPercent < 1) {
-			flightPercent += Time.deltaTime / flightTime;
+			flightPercent = Mathf.Min(1.0f, flightPercent + Time.deltaTime / flightTime);
 			ballSprite.rotation += rotationSpeed;
 		}
 		
