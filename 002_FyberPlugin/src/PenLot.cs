@@ -89,7 +89,7 @@ public class PenLot : Lot {
 		_entityArea.bounds.x = wallWidth;
 		_entityArea.bounds.width = Config.LOT_WIDTH - wallWidth * 2;
 		_entityArea.bounds.y = Config.TILE_HEIGHT * walkwayRows + borderWidth;
-		_entityArea.bounds.height = Config.LOT_VISIBLE_HEIGHT - borderWidth - _entityArea.bounds.y - borderWidth;
+		_entityArea.bounds.height = Config.LOT_VISIBLE_HEIGHT - _entityArea.bounds.y - borderWidth;
 
 
 		// Set up first - field and background scenery elements
@@ -348,7 +348,9 @@ public class PenLot : Lot {
 			float decrease = _animalEntities.Count < 5 ? 0.5f : 1f;
 			timeUntilNextBubble -= Time.deltaTime * decrease;
 			
-			if (timeUntilNextBubble <= 0) {
+			if (timeUntilNextBubble <= 0 && _animalEntities.Count == 0) {
+				timeUntilNextBubble = RXRandom.Range(3f, 12f);
+			} else if (timeUntilNextBubble <= 0) {
 				AnimalEntity animalEntity = RXRandom.GetRandomItem<AnimalEntity>(_animalEntities);				
 				string text;
 				if (_penMode == PenMode.Sleeping) {
