@@ -29,7 +29,7 @@ public class Popup : FContainer
 
     y = Config.HALF_HEIGHT - (Config.HEIGHT - Config.NAVBAR_HEIGHT) / 2f;
 
-    AddChildAtBack(bg = new FSliceButton(width, height, popupBGElementName, popupBGElementName));
+    AddChildAtBack(bg = new FSliceButton(width, this.height, popupBGElementName, popupBGElementName));
   }
 
   public virtual void Show (float delay)
