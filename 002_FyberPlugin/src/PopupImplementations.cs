@@ -719,6 +719,8 @@ public class DZNewsPopup : Popup
 	
 	public DZNewsPopup(string title, string message, Texture2D imgTex, bool canCancel) : base()
 	{
+		this.imgTex = imgTex;
+		
 		float buttonWidth = 62;
 		float buttonHeight = 30;
 		
@@ -751,6 +753,18 @@ public class DZNewsPopup : Popup
 		
 		contentContainer.AddChild(messageLabel);
 		messageLabel.y = 9;
+		
+		if (imgTex != null)
+		{
+			string imgName = "DZNewsImage_" + imgTex.GetInstanceID();
+			Futile.atlasManager.LoadAtlasFromTexture(imgName, imgTex);
+			FSprite image = new FSprite(imgName);
+			image.width = imgTex.width * imgH;
+			image.height = imageScaledH;
+			image.y = -this.height * 0.5f + pad + buttonHeight + pad + imageScaledH * 0.5f;
+			contentContainer.AddChild(image);
+			messageLabel.y = image.y + imageScaledH * 0.5f + pad + messageH * 0.5f;
+		}
 
 		float buttonY = -this.height * 0.5f + 22;
 		

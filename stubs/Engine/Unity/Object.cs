@@ -5,6 +5,16 @@ namespace UnityEngine
 	{
 		public string name { get; set; }
 
+		private static int _lastInstanceID;
+		private int _instanceID;
+
+		// A number of its own for each object, as Unity gives
+		public int GetInstanceID()
+		{
+			if (_instanceID == 0) _instanceID = ++_lastInstanceID;
+			return _instanceID;
+		}
+
 		// Takes a component or a whole GameObject out of the loop
 		public static void Destroy(Object obj)
 		{
