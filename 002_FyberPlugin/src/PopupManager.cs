@@ -91,7 +91,7 @@ public class PopupManager : FContainer
     {
         if(_currentPopup != null)
         {
-            ShowPopup(popup, false);
+            ShowPopup(popup, true);
             CloseCurrentPopup();
         }
         else
@@ -166,6 +166,10 @@ public class PopupManager : FContainer
             {
                 this.AddChild(_spaceCoinsLabel); //coinslabel is added @ back, this is added on top
                 _spaceCoinsLabel.isVisible = shouldShowSpaceCoins;
+            }
+            else
+            {
+                _spaceCoinsLabel.isVisible = false;
             }
         }
         else
