@@ -288,7 +288,7 @@ public class ZooTests : GameTest
 		SkipIntro();
 		Core.playerData.tutorialAccounts.Set("OneAnimal", 1);
 		PenData pen = AddAnimals("sheep", 1);
-		GameHost.RunFrames(30);
+		GameHost.RunFrames(90); // the first toast comes a second late
 		Assert.Contains("BUILDING A SHEEP PEN!", Screen());
 		Assert.True(pen.IsBuilding());
 

@@ -8,7 +8,7 @@ public class ToastManager : FContainer
     private Toast _currentToast;
     private bool _isActivated;
     private float _timeUntilRemove;
-    private bool _isFirstRun;
+    private bool _isFirstRun = true;
 
     public ZooHeader header;
 
