@@ -26,7 +26,7 @@ public class WhileYouWereAwayPopup : AlertPopup {
 	}
 	
 	public void UpdateCoinsEarned(int coinsEarned) {
-		label.labels[0].text = coinsEarned.ToString() + " ";
+		label.labels[0].text = DZUtils.Commafy(coinsEarned.ToString()) + " ";
 		label.labels[1].text = DZFonts.COIN_WITH_SPACE;
 		label.Align(0.5f);
 	}
