@@ -12,9 +12,9 @@ public class VisitorEntity : Entity, IHoppingEntity
 {
 	public VisitorEntity(EntityArea entityArea, float startX, float startY) : base(entityArea, startX, startY)
 	{
-		string text = RXRandom.Range(0, 64).ToString();
-		string text2 = (!RXRandom.Bool()) ? "F" : "M";
-		string elementName = "People/People" + text2 + text;
+		string personNumber = RXRandom.Range(0, 64).ToString();
+		string gender = (!RXRandom.Bool()) ? "F" : "M";
+		string elementName = "People/People" + gender + personNumber;
 		this.Init(Futile.atlasManager.GetElementWithName(elementName));
 	}
 
@@ -28,13 +28,13 @@ public class VisitorEntity : Entity, IHoppingEntity
 		this.shadowSprite = new FSprite("Extra/animal_shadow");
 		this.shadowSprite.width = this.mainSprite.localRect.width;
 		this.shadowSprite.alpha = 0.6f;
-		this.mainSprite.scaleX = (float)((!RXRandom.Bool()) ? 1 : -1);
+		this.mainSprite.scaleX = (!RXRandom.Bool()) ? 1 : -1;
 		// A factor between 1 and 2 scales both speed (5 to 10) and jump distance (1.35 to 2.7), so
 		// faster visitors also take longer hops.
-		float num = RXRandom.Range(1f, 2f);
+		float speedFactor = RXRandom.Range(1f, 2f);
 		HopperConfig hopperConfig = new HopperConfig();
-		hopperConfig.baseSpeed = num * 5f;
-		hopperConfig.jumpDistance = 1.35f * num;
+		hopperConfig.baseSpeed = speedFactor * 5f;
+		hopperConfig.jumpDistance = 1.35f * speedFactor;
 		hopperConfig.jumpHeight = 0.1f;
 		hopperConfig.distMin = 5f;
 		hopperConfig.distMax = 25f;
@@ -64,33 +64,33 @@ public class VisitorEntity : Entity, IHoppingEntity
 		this.hopper.Update();
 		// Keeps the current facing while standing; while moving, the sign of speedX decides it
 		// instead.
-		float num = (this.mainSprite.scaleX >= 0f) ? 1f : -1f;
-		float num2 = 1f;
+		float facing = (this.mainSprite.scaleX >= 0f) ? 1f : -1f;
+		float squash = 1f;
 		if (this.hopper.isMoving)
 		{
-			num = ((this.hopper.speedX >= 0f) ? 1f : -1f);
-			float num3 = this.hopper.jumpingTimeToUse / this.hopper.timePerJump;
+			facing = ((this.hopper.speedX >= 0f) ? 1f : -1f);
+			float jumpProgress = this.hopper.jumpingTimeToUse / this.hopper.timePerJump;
 			if (this._zooMode == ZooMode.Disco)
 			{
 				// In disco, a saw wave rocks the visitor ±15° and squash goes from 0.75 on the
 				// ground to 1.25 at the jump top. Dividing scaleX by the squash keeps the
 				// visitor's area roughly constant.
-				this.mainSprite.rotation = (RXMath.Saw(num3) * 2f - 1f) * 15f;
-				num2 = 0.75f + 0.5f * (this.hopper.jumpY / this.hopper.jumpHeight);
+				this.mainSprite.rotation = (RXMath.Saw(jumpProgress) * 2f - 1f) * 15f;
+				squash = 0.75f + 0.5f * (this.hopper.jumpY / this.hopper.jumpHeight);
 			}
 			else
 			{
 				// Outside disco, one full sine wobble of ±7° happens per jump.
-				this.mainSprite.rotation = Mathf.Sin(num3 * 6.2831855f) * 7f;
+				this.mainSprite.rotation = Mathf.Sin(jumpProgress * Mathf.PI * 2f) * 7f;
 			}
 		}
 		else
 		{
-			num2 = 1f;
+			squash = 1f;
 			this.mainSprite.rotation = 0f;
 		}
-		this.mainSprite.scaleX = num / num2;
-		this.mainSprite.scaleY = num2;
+		this.mainSprite.scaleX = facing / squash;
+		this.mainSprite.scaleY = squash;
 		this.mainSprite.anchorY = -this.hopper.jumpY * this.anchorYRatio;
 		this.mainSprite.SetPosition(this.x, this.y);
 		this.shadowSprite.SetPosition(this.x, this.y);
