@@ -19,7 +19,7 @@ public class EntranceLot : Lot
 		Core.backgroundStage.AddChild(this._backgroundContainer = new FContainer());
 		// The background lives on Core.backgroundStage rather than inside the lot, so it is
 		// shifted by the lot index here.
-		this._backgroundContainer.x = (float)index * Config.LOT_WIDTH + Config.LOT_X;
+		this._backgroundContainer.x = index * Config.LOT_WIDTH + Config.LOT_X;
 		this._backgroundContainer.y = Config.LOT_Y;
 		base.AddChild(this._backContainer = new FContainer());
 		this._backContainer.SetPosition(Config.LOT_X, Config.LOT_Y);
@@ -30,36 +30,36 @@ public class EntranceLot : Lot
 		this.CreateStuff();
 		// Walls start above the walkway rows, 12 per row plus 1. With 2 rows they start at 25 and
 		// are the visible height minus 27 tall.
-		float num = 12f * Config.WALKWAY_ROWS + 1f;
-		float height = Config.LOT_VISIBLE_HEIGHT - num - 2f;
+		float wallY = 12f * Config.WALKWAY_ROWS + 1f;
+		float height = Config.LOT_VISIBLE_HEIGHT - wallY - 2f;
 		this._backgroundContainer.AddChild(this._leftWall = new FRepeatMeshSprite("Walls/wallL_entrance", Config.WALL_WIDTH, height));
 		this._leftWall.SetAnchor(0f, 0f);
 		this._leftWall.x = 0f;
-		this._leftWall.y = num;
-		num = 12f * Config.WALKWAY_ROWS + 1f;
-		height = Config.LOT_VISIBLE_HEIGHT - num - 2f;
+		this._leftWall.y = wallY;
+		wallY = 12f * Config.WALKWAY_ROWS + 1f;
+		height = Config.LOT_VISIBLE_HEIGHT - wallY - 2f;
 		this._backgroundContainer.AddChild(this._rightWall = new FRepeatMeshSprite("Walls/wallR_entrance", Config.WALL_WIDTH, height));
 		// Anchored on its right edge so the wall sits inside the lot at LOT_WIDTH.
 		this._rightWall.SetAnchor(1f, 0f);
 		this._rightWall.x = Config.LOT_WIDTH;
-		this._rightWall.y = num;
-		int num2;
+		this._rightWall.y = wallY;
+		int visitorCount;
 		// The crowd grows with the zoo: 5 visitors with no pens, 10 with up to four pens, and a
 		// random 20 to 30 after that.
 		if (Core.zooData.penDatas.Count == 0)
 		{
-			num2 = 5;
+			visitorCount = 5;
 		}
 		else if (Core.zooData.penDatas.Count <= 4)
 		{
-			num2 = 10;
+			visitorCount = 10;
 		}
 		else
 		{
-			num2 = RXRandom.Range(20, 30);
+			visitorCount = RXRandom.Range(20, 30);
 		}
 		// The group's bounds span this lot's width and stop short of the walkway rows.
-		this._visitorGroup = new VisitorGroup(num2, new RXRect((float)index * Config.LOT_WIDTH, 0f, Config.LOT_WIDTH, Config.LOT_HEIGHT - 12f * Config.WALKWAY_ROWS));
+		this._visitorGroup = new VisitorGroup(visitorCount, new RXRect(index * Config.LOT_WIDTH, 0f, Config.LOT_WIDTH, Config.LOT_HEIGHT - 12f * Config.WALKWAY_ROWS));
 		ZooSection.instance.AddVisitorGroup(this._visitorGroup);
 		// The starting mode comes from the accountant, and a zero-duration UpdateMode applies its
 		// tint at once.
@@ -71,50 +71,49 @@ public class EntranceLot : Lot
 	private void CreateStuff()
 	{
 		float width = Config.LOT_WIDTH;
-		float lOT_VISIBLE_HEIGHT = Config.LOT_VISIBLE_HEIGHT;
+		float visibleHeight = Config.LOT_VISIBLE_HEIGHT;
 		// The middle band's reference height. With a visible height of 200, this is 115; the arch,
 		// lower stairs, trees and lower benches are placed relative to it.
-		float num = lOT_VISIBLE_HEIGHT / 2f + 15f;
-		float num2 = (float)this.index * Config.LOT_WIDTH;
-		float num3 = 10f;
+		float middleY = visibleHeight / 2f + 15f;
+		float lotX = this.index * Config.LOT_WIDTH;
+		float wallThickness = 10f;
 		// Three blocking strips 10 units thick. The top one runs along the top edge. The side ones
 		// are centred on the lot's left and right boundaries, half over the neighbour, and run
 		// from the walkway top up to the visible height.
-		this.visitorArea.AddBlockingRect(this._topWallRect = new RXRect(num2, lOT_VISIBLE_HEIGHT - num3, width, num3));
-		this.visitorArea.AddBlockingRect(this._leftWallRect = new RXRect(num2 - num3 / 2f, 12f * Config.WALKWAY_ROWS, num3, lOT_VISIBLE_HEIGHT - 12f * Config.WALKWAY_ROWS));
-		this.visitorArea.AddBlockingRect(this._rightWallRect = new RXRect(num2 + width - num3 / 2f, 12f * Config.WALKWAY_ROWS, num3, lOT_VISIBLE_HEIGHT - 12f * Config.WALKWAY_ROWS));
-		float num4 = 0f;
-		CollidableEntity collidableEntity = this.AddCollidable(EntranceCD.topGardenCD, 20f + num4, lOT_VISIBLE_HEIGHT - 4f);
+		this.visitorArea.AddBlockingRect(this._topWallRect = new RXRect(lotX, visibleHeight - wallThickness, width, wallThickness));
+		this.visitorArea.AddBlockingRect(this._leftWallRect = new RXRect(lotX - wallThickness / 2f, 12f * Config.WALKWAY_ROWS, wallThickness, visibleHeight - 12f * Config.WALKWAY_ROWS));
+		this.visitorArea.AddBlockingRect(this._rightWallRect = new RXRect(lotX + width - wallThickness / 2f, 12f * Config.WALKWAY_ROWS, wallThickness, visibleHeight - 12f * Config.WALKWAY_ROWS));
+		CollidableEntity leftGarden = this.AddCollidable(EntranceCD.topGardenCD, 20f, visibleHeight - 4f);
 		// Mirrored so the left garden faces the right one.
-		collidableEntity.holder.scaleX = -1f;
-		this.AddCollidable(EntranceCD.topGardenCD, width - 20f, lOT_VISIBLE_HEIGHT - 4f);
-		FSprite fsprite;
-		this._backgroundContainer.AddChild(fsprite = new FSprite(EntranceCD.path + "stairs"));
-		fsprite.SetPosition(width / 2f, lOT_VISIBLE_HEIGHT - 22f);
-		fsprite.width = width;
-		fsprite.alpha = 0.2f;
-		this._backgroundContainer.AddChild(fsprite = new FSprite(EntranceCD.path + "stairs"));
-		fsprite.SetPosition(width / 2f, num - 16f);
-		fsprite.width = width;
-		fsprite.alpha = 0.2f;
-		// The arch and fountain take world x with num2 added, because this overload does not add
+		leftGarden.holder.scaleX = -1f;
+		this.AddCollidable(EntranceCD.topGardenCD, width - 20f, visibleHeight - 4f);
+		FSprite stairs;
+		this._backgroundContainer.AddChild(stairs = new FSprite(EntranceCD.path + "stairs"));
+		stairs.SetPosition(width / 2f, visibleHeight - 22f);
+		stairs.width = width;
+		stairs.alpha = 0.2f;
+		this._backgroundContainer.AddChild(stairs = new FSprite(EntranceCD.path + "stairs"));
+		stairs.SetPosition(width / 2f, middleY - 16f);
+		stairs.width = width;
+		stairs.alpha = 0.2f;
+		// The arch and fountain take world x with lotX added, because this overload does not add
 		// the lot offset. The CollidableData placements pass lot-local x instead.
-		this.AddCollidable(new ArchEntity(this.visitorArea, num2 + width / 2f, num - 5f));
-		this.AddCollidable(EntranceCD.archShadowCD, width / 2f + 1f, num - 21f);
-		this.AddCollidable(EntranceCD.garbageCanCD, 8f + num4, lOT_VISIBLE_HEIGHT - 37f);
-		this.AddCollidable(EntranceCD.garbageCanCD, width - 8f, lOT_VISIBLE_HEIGHT - 37f);
-		this.AddCollidable(EntranceCD.smallTreeCD, 7f + num4, num - 29f);
-		this.AddCollidable(EntranceCD.smallTreeCD, width - 7f, num - 29f);
-		this.AddCollidable(new FountainEntity(this.visitorArea, num2 + width / 2f, num / 2f));
-		this.AddCollidable(EntranceCD.benchLeftCD, 6f + num4, lOT_VISIBLE_HEIGHT - 53f);
-		this.AddCollidable(EntranceCD.benchLeftCD, 6f + num4, num - 44f);
-		this.AddCollidable(EntranceCD.benchRightCD, width - 6f, lOT_VISIBLE_HEIGHT - 53f);
-		this.AddCollidable(EntranceCD.benchRightCD, width - 6f + num4, num - 44f);
+		this.AddCollidable(new ArchEntity(this.visitorArea, lotX + width / 2f, middleY - 5f));
+		this.AddCollidable(EntranceCD.archShadowCD, width / 2f + 1f, middleY - 21f);
+		this.AddCollidable(EntranceCD.garbageCanCD, 8f, visibleHeight - 37f);
+		this.AddCollidable(EntranceCD.garbageCanCD, width - 8f, visibleHeight - 37f);
+		this.AddCollidable(EntranceCD.smallTreeCD, 7f, middleY - 29f);
+		this.AddCollidable(EntranceCD.smallTreeCD, width - 7f, middleY - 29f);
+		this.AddCollidable(new FountainEntity(this.visitorArea, lotX + width / 2f, middleY / 2f));
+		this.AddCollidable(EntranceCD.benchLeftCD, 6f, visibleHeight - 53f);
+		this.AddCollidable(EntranceCD.benchLeftCD, 6f, middleY - 44f);
+		this.AddCollidable(EntranceCD.benchRightCD, width - 6f, visibleHeight - 53f);
+		this.AddCollidable(EntranceCD.benchRightCD, width - 6f, middleY - 44f);
 		this.AddCollidable(EntranceCD.entryBuildingCD, width - 18f, 12f * Config.WALKWAY_ROWS + 27.5f);
 		// The Ball Shop stand appears once toys are unlocked (then or later, in HandleUpdate).
 		if (Core.playerData.areToysUnlocked)
 		{
-			this._toyStand = new ToyStandEntity(this.visitorArea, (float)this.index * Config.LOT_WIDTH + 19f + num4, 12f * Config.WALKWAY_ROWS);
+			this._toyStand = new ToyStandEntity(this.visitorArea, this.index * Config.LOT_WIDTH + 19f, 12f * Config.WALKWAY_ROWS);
 			this.visitorArea.AddEntity(this._toyStand);
 		}
 	}
@@ -122,15 +121,14 @@ public class EntranceLot : Lot
 	private void HandleUpdate()
 	{
 		if (this._toyStand != null || !Core.playerData.areToysUnlocked) return;
-		float num = 0f;
-		this._toyStand = new ToyStandEntity(this.visitorArea, (float)this.index * Config.LOT_WIDTH + 19f + num, 12f * Config.WALKWAY_ROWS);
+		this._toyStand = new ToyStandEntity(this.visitorArea, this.index * Config.LOT_WIDTH + 19f, 12f * Config.WALKWAY_ROWS);
 		this.visitorArea.AddEntity(this._toyStand);
 	}
 
 	private CollidableEntity AddCollidable(CollidableData collidableData, float startX, float startY)
 	{
 		// Turns lot-local x into world x; y is already shared by all lots.
-		startX += (float)this.index * Config.LOT_WIDTH;
+		startX += this.index * Config.LOT_WIDTH;
 		return this.AddCollidable(new CollidableEntity(collidableData, this.visitorArea, startX, startY));
 	}
 
