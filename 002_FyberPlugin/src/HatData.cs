@@ -46,17 +46,17 @@ public class HatSet
 		{
 			return;
 		}
-		string[] array = hatString.Split(new char[1] { ';' });
-		int num = array.Length;
-		for (int i = 0; i < num; i++)
+		string[] entries = hatString.Split(';');
+		int numEntries = entries.Length;
+		for (int i = 0; i < numEntries; i++)
 		{
-			string text = array[i];
-			if (!(text == string.Empty))
+			string entry = entries[i];
+			if (!(entry == string.Empty))
 			{
-				char key = text[0];
-				int num2 = int.Parse(text.Substring(1));
-				_dict.Add(Core.hatter.allHatDatasByChar[key], num2);
-				_totalCount += num2;
+				char key = entry[0];
+				int count = int.Parse(entry.Substring(1));
+				_dict.Add(Core.hatter.allHatDatasByChar[key], count);
+				_totalCount += count;
 			}
 		}
 	}
@@ -65,12 +65,12 @@ public class HatSet
 	{
 		StringBuilder sb = RXUtils.sb;
 		sb.Length = 0;
-		bool flag = true;
+		bool isFirst = true;
 		foreach (KeyValuePair<HatData, int> item in _dict)
 		{
-			if (flag)
+			if (isFirst)
 			{
-				flag = false;
+				isFirst = false;
 				sb.Append(item.Key.character);
 				sb.Append(item.Value.ToString());
 			}
@@ -107,14 +107,14 @@ public class HatSet
 	{
 		if (_dict.ContainsKey(hat))
 		{
-			int num = System.Math.Max(0, _dict[hat] + delta);
-			if (num == 0)
+			int count = System.Math.Max(0, _dict[hat] + delta);
+			if (count == 0)
 			{
 				_dict.Remove(hat);
 			}
 			else
 			{
-				_dict[hat] = num;
+				_dict[hat] = count;
 			}
 		}
 		else
