@@ -50,19 +50,19 @@ public class HoldingPenScroller : FContainer, FCapturedTouchableInterface, FSing
 		{
 			AnimalData animalData = this._animalDatas[i];
 			HoldingPenPlot holdingPenPlot = new HoldingPenPlot(animalData, heldAnimals[animalData], i);
-			holdingPenPlot.x = 29f * (float)i + 14f;
+			holdingPenPlot.x = 29f * i + 14f;
 			this._content.AddChild(holdingPenPlot);
 			this._totalWidth += 29f;
 			this._plots.Add(holdingPenPlot);
 		}
 		this._outer.x = -this.width / 2f + 1f;
-		float num2 = this._totalWidth - (this.width - 2f + 1f);
-		if (num2 < 0f)
+		float maxScroll = this._totalWidth - (this.width - 2f + 1f);
+		if (maxScroll < 0f)
 		{
-			this._outer.x += -num2 / 2f;
-			num2 = 0f;
+			this._outer.x += -maxScroll / 2f;
+			maxScroll = 0f;
 		}
-		this._scroller = new RXScroller(0f, 0f, num2);
+		this._scroller = new RXScroller(0f, 0f, maxScroll);
 		this._scroller.WEAK_FRICTION = 0.93f;
 		this._scroller.STRONG_FRICTION = 0.79f;
 		startScroll = Mathf.Max(this._scroller.boundsMin, Mathf.Min(this._scroller.boundsMax, startScroll));
@@ -117,8 +117,8 @@ public class HoldingPenScroller : FContainer, FCapturedTouchableInterface, FSing
 			this._scroller.UpdateDrag(localTouchPosition.x);
 			return;
 		}
-		float num = Mathf.Abs(localTouchPosition.x - this._touchStartX);
-		if (num > 6f || this._tapPlot != this.GetPlotAtTouch(touch))
+		float distance = Mathf.Abs(localTouchPosition.x - this._touchStartX);
+		if (distance > 6f || this._tapPlot != this.GetPlotAtTouch(touch))
 		{
 			this._isDragging = true;
 			this._scroller.BeginDrag(this._touchStartX);
@@ -158,15 +158,15 @@ public class HoldingPenScroller : FContainer, FCapturedTouchableInterface, FSing
 		{
 			return null;
 		}
-		int num = Mathf.FloorToInt(localTouchPosition.x / 29f);
-		if (num < 0)
+		int index = Mathf.FloorToInt(localTouchPosition.x / 29f);
+		if (index < 0)
 		{
 			return null;
 		}
-		if (num >= this._plots.Count)
+		if (index >= this._plots.Count)
 		{
 			return null;
 		}
-		return this._plots[num];
+		return this._plots[index];
 	}
 }
