@@ -110,45 +110,44 @@ public class ZooData : ManageableData
 
 	public int GetZooFreedCount()
 	{
-		int num = 0;
+		int freedCount = 0;
 		List<AnimalData> allAnimals = Core.animalPedia.allAnimals;
-		int count = allAnimals.Count;
 		for (int i = 0; i < allAnimals.Count; i++)
 		{
-			num += allAnimals[i].GetFreedCount();
+			freedCount += allAnimals[i].GetFreedCount();
 		}
-		return num;
+		return freedCount;
 	}
 
 	public int GetAnimalCountForRegion(RegionData region)
 	{
 		int count = region.animalDatas.Count;
-		int num = 0;
+		int animalCount = 0;
 		for (int i = 0; i < count; i++)
 		{
 			PenData penForAnimal = Core.zooData.GetPenForAnimal(region.animalDatas[i]);
 			if (penForAnimal != null)
 			{
-				num += penForAnimal.count;
+				animalCount += penForAnimal.count;
 			}
 		}
-		return num;
+		return animalCount;
 	}
 
 	public int GetFreedCountForRegion(RegionData region)
 	{
 		int count = region.animalDatas.Count;
-		int num = 0;
+		int freedCount = 0;
 		for (int i = 0; i < count; i++)
 		{
 			PenData penForAnimal = Core.zooData.GetPenForAnimal(region.animalDatas[i]);
 			if (penForAnimal != null)
 			{
 				int stat = Core.statsData.GetStat("freeAni_" + penForAnimal.animalData.slug);
-				num += stat;
+				freedCount += stat;
 			}
 		}
-		return num;
+		return freedCount;
 	}
 
 	public int GetMaxAnimalCountForRegion(RegionData region)
