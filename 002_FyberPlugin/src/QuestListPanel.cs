@@ -27,28 +27,28 @@ public class QuestListPanel : Panel
 	{
 		this.width = Config.WIDTH;
 		this.height = Config.HEIGHT - Config.NAVBAR_HEIGHT;
-		float num = 250f;
-		base.innerContainer.AddChildAtBack(this.bg = new FSliceButton(this.width + 10f, this.height + num, "Quests/QuestListBG", "Quests/QuestListBG"));
+		float bgExtraHeight = 250f;
+		base.innerContainer.AddChildAtBack(this.bg = new FSliceButton(this.width + 10f, this.height + bgExtraHeight, "Quests/QuestListBG", "Quests/QuestListBG"));
 		this.bg.anchorY = 1f;
 		this.bg.SetPosition(0.25f, 0.33f);
-		DualLabel dualLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Space reQuests", DZColors.SPACE_REQUESTS, DZColors.TEXT_SHADOW);
-		dualLabel.SetAnchor(0.5f, 0.5f);
-		base.innerContainer.AddChild(dualLabel);
-		dualLabel.scale = 1.5f;
-		dualLabel.x = 0f;
-		dualLabel.y = -13f;
+		DualLabel titleLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Space reQuests", DZColors.SPACE_REQUESTS, DZColors.TEXT_SHADOW);
+		titleLabel.SetAnchor(0.5f, 0.5f);
+		base.innerContainer.AddChild(titleLabel);
+		titleLabel.scale = 1.5f;
+		titleLabel.x = 0f;
+		titleLabel.y = -13f;
 		this.coinsLabel = new SpaceCoinsPrefixLabel("You have ");
 		base.innerContainer.AddChild(this.coinsLabel);
-		this.coinsLabel.y = dualLabel.y - 14f;
-		float num2 = 10f;
-		this.scrollerY = -51f - num2 - 10f;
-		this.scrollerBG = new FSliceSprite("UI/Rounded2_InnerShadow_Dark", this.width + 10f, 46f + num2, 4f, 4f, 4f, 4f);
+		this.coinsLabel.y = titleLabel.y - 14f;
+		float scrollerExtraHeight = 10f;
+		this.scrollerY = -51f - scrollerExtraHeight - 10f;
+		this.scrollerBG = new FSliceSprite("UI/Rounded2_InnerShadow_Dark", this.width + 10f, 46f + scrollerExtraHeight, 4f, 4f, 4f, 4f);
         base.innerContainer.AddChild(this.scrollerBG);
 		this.scrollerBG.alpha = 0.8f;
-		this.scrollerBG.y = this.scrollerY + num2 / 2f;
-		DualLabel dualLabel2 = new DualLabel(DZFonts.SMALL_NARROW, "ANIMALS READY FOR SPACE:", new Color(0.3f, 0.5f, 1f, 0.5f), new Color(0f, 0f, 0f, 0.5f));
-		base.innerContainer.AddChild(dualLabel2);
-		dualLabel2.y = this.scrollerY + 29f;
+		this.scrollerBG.y = this.scrollerY + scrollerExtraHeight / 2f;
+		DualLabel readyLabel = new DualLabel(DZFonts.SMALL_NARROW, "ANIMALS READY FOR SPACE:", new Color(0.3f, 0.5f, 1f, 0.5f), new Color(0f, 0f, 0f, 0.5f));
+		base.innerContainer.AddChild(readyLabel);
+		readyLabel.y = this.scrollerY + 29f;
 		this.groupStartY = this.scrollerY - 50f;
 		this.Refresh();
 		Core.tutor.DoFirstQuestListTutorial();
@@ -86,12 +86,12 @@ public class QuestListPanel : Panel
 		{
 			for (int j = 0; j < quests.Count; j++)
 			{
-				Quest data = quests[j];
-				QuestGroup fNode = new QuestGroup(data, this.width + 10f);
-				fNode.y = this.groupStartY - (float)j * QuestGroup.HEIGHT;
-				base.innerContainer.AddChild(fNode);
-				this.bottomY = fNode.y - QuestGroup.HEIGHT / 2f - 6f;
-				this.groups.Add(fNode);
+				Quest quest = quests[j];
+				QuestGroup questGroup = new QuestGroup(quest, this.width + 10f);
+				questGroup.y = this.groupStartY - j * QuestGroup.HEIGHT;
+				base.innerContainer.AddChild(questGroup);
+				this.bottomY = questGroup.y - QuestGroup.HEIGHT / 2f - 6f;
+				this.groups.Add(questGroup);
 			}
 		}
 		float scrollAmount = Mathf.Max(0f, -this.bottomY - this.height);
