@@ -26,7 +26,7 @@ public class ArchEntity : CollidableEntity
 		this.holder.AddChild(this.sign);
 		RXWatcher.Watch(this.sign);
 		this.discoLetters = new FSprite[8];
-		string[] array = new string[]
+		string[] letterNames = new string[]
 		{
 			"D",
 			"I",
@@ -39,7 +39,7 @@ public class ArchEntity : CollidableEntity
 		};
 		for (int i = 0; i < 8; i++)
 		{
-			this.discoLetters[i] = new FSprite(ArchEntity.path + array[i]);
+			this.discoLetters[i] = new FSprite(ArchEntity.path + letterNames[i]);
 			this.discoLetters[i].SetPosition(v);
 			this.holder.AddChild(this.discoLetters[i]);
 			this.discoLetters[i].alpha = 0f;
@@ -100,13 +100,13 @@ public class ArchEntity : CollidableEntity
 
 	private void ShowNextDiscoLetter()
 	{
-		int num = this.curDiscoLetter;
+		int previousLetter = this.curDiscoLetter;
 		// Wraps from 7 back to 0. Starting from −1, the first letter lit is 0 and there is nothing
 		// to fade.
 		this.curDiscoLetter = (this.curDiscoLetter + 1) % 8;
-		if (num >= 0)
+		if (previousLetter >= 0)
 		{
-			Go.to(this.discoLetters[num], this.fadeTime, new TweenConfig().floatProp("alpha", 0f, false));
+			Go.to(this.discoLetters[previousLetter], this.fadeTime, new TweenConfig().floatProp("alpha", 0f, false));
 		}
 		Go.to(this.discoLetters[this.curDiscoLetter], this.fadeTime, new TweenConfig().floatProp("alpha", 1f, false));
 	}
