@@ -39,14 +39,14 @@ public class TipCoinEntity : Entity
 		float amount = this.flyTweenable.amount;
 		this.x = this.startX + (this.targetX - this.startX) * amount;
 		this.y = this.startY + (this.targetY - this.startY) * amount;
-		float num = 30f;
+		float maxHeight = 30f;
 		// This is the height arc 4·30·t·(1−t). It is 0 at both ends and 30 at t = 0.5; at t = 0.25
 		// it gives 22.5.
-		float num2 = num * -4f * amount * (-1f + amount);
-		this.coinSprite.y = num2;
+		float height = maxHeight * -4f * amount * (-1f + amount);
+		this.coinSprite.y = height;
 		// Ranges from 0.9 on the ground to 1.1 at the peak, so at t = 0.25 it is 0.9 + 0.2·0.75 =
 		// 1.05.
-		this.scaleRatio = 0.9f + 0.2f * (num2 / num);
+		this.scaleRatio = 0.9f + 0.2f * (height / maxHeight);
 	}
 
 	public float scaleRatio
