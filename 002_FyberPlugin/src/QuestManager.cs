@@ -177,8 +177,8 @@ public class QuestManager : ManageableData
             float frequency = animalData.rarity.numRescuesToGetOne;
             int rescueCost = Math.Max(7500, animalData.region.GetExploreCost());
             int estimatedCoins = (int)(rescueCost * frequency);
-            float num = Mathf.Ceil((float)value / (float)estimatedCoins);
-            int count = Math.Max(1, Mathf.CeilToInt(num * RXRandom.Range(0.1f, 0.25f)));
+            float animalsForValue = Mathf.Ceil((float)value / (float)estimatedCoins);
+            int count = Math.Max(1, Mathf.CeilToInt(animalsForValue * RXRandom.Range(0.1f, 0.25f)));
 
             if (!quest.neededAnimals.Contains(animalData))
                 animalsAdded++;
