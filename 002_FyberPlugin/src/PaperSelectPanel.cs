@@ -25,7 +25,7 @@ public class PaperSelectPanel : Panel
 		float yOff = -26f;
 		int diamondCount = TrophyType.Diamond.animalCount;
 		int count = regions.Count;
-		float num = (float)count * buttonHeight + (float)(count - 1) * yBuffer;
+		float totalHeight = count * buttonHeight + (count - 1) * yBuffer;
 		for (int i = 0; i < count; i++)
 		{
 			RegionData region = regions[i];
@@ -83,7 +83,7 @@ public class PaperSelectPanel : Panel
 				Core.popupManager.ShowPopup(popup);
 			};
 		}
-		float scrollAmount = num + 32f - base.height;
+		float scrollAmount = totalHeight + 32f - base.height;
 		this.EnableScrolling(scrollAmount);
 	}
 
