@@ -100,8 +100,8 @@ public class Panel : FContainer
 					{
 						if (!this.scroller.isDragging)
 						{
-							float num = y - this.startTouchY;
-							if (Mathf.Abs(num) > 5f)
+							float distance = y - this.startTouchY;
+							if (Mathf.Abs(distance) > 5f)
 							{
 								this.scroller.BeginDrag(this.startTouchY);
 								this.scroller.UpdateDrag(y);
