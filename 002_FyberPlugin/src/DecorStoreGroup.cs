@@ -31,16 +31,16 @@ public class DecorStoreGroup : FContainer
         this.button.canTapWhileDisabled = true;
         this.button.SetEnableCheck(delegate
         {
-            bool flag = !Core.settingsData.toddlerModeOn;
+            bool canBuy = !Core.settingsData.toddlerModeOn;
             if (decorData.costIsBux)
             {
-                flag = (flag && Core.playerData.bux >= decorCost);
+                canBuy = (canBuy && Core.playerData.bux >= decorCost);
             }
             else
             {
-                flag = (flag && Core.playerData.coins >= decorCost);
+                canBuy = (canBuy && Core.playerData.coins >= decorCost);
             }
-            return flag;
+            return canBuy;
         });
         this.button.SignalDisabledTap += delegate(SimpleButton b)
         {
