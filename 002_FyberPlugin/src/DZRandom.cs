@@ -104,14 +104,14 @@ public static class DZRandom{
 	
 	public static void Test()
 	{
-		int num = 100000;
+		int numSamples = 100000;
 		float sum = 0;
-		for(int i = 0; i < num; ++i)
+		for(int i = 0; i < numSamples; ++i)
 		{
 			float a = Float(RXRandom.Range(0,100),0);
 			sum += a;
 		}
-		float ave = sum/num;
+		float ave = sum/numSamples;
 		DZDebug.Log("average is "+ave);
 		
 		for(int i = 0; i < 20; ++i)
