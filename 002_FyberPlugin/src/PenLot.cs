@@ -493,10 +493,10 @@ public class PenLot : Lot {
 
 		//NORMAL CREATION
 		int tries = 0;
-		// Capped at 1000 attempts, so a crowded pen can end up with fewer than num animals.
-		int num = lotData.penData.count - missingCount;
+		// Capped at 1000 attempts, so a crowded pen can end up with fewer than numToCreate animals.
+		int numToCreate = lotData.penData.count - missingCount;
 		int created = 0;
-		while (created < num && ++tries < 1000) {
+		while (created < numToCreate && ++tries < 1000) {
 			float padding;
 			if (extraHat != null) {
 				// The wider padding applies only until the lost-hat animal has been placed,
