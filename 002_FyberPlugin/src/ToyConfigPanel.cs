@@ -120,13 +120,13 @@ public class ToyConfigPanel : Panel {
 	}
 
 	private void SetupStoreGroups() {
-		int num = toyDatas.Count;
+		int numToys = toyDatas.Count;
 		float buffer = 1;
 		float groupHeight = 30;
-		float totalHeight = num*groupHeight + (num-1)*buffer;
+		float totalHeight = numToys*groupHeight + (numToys-1)*buffer;
 		float outerTopY = -106;
 		
-		for(int i = 0; i < num; ++i) {
+		for(int i = 0; i < numToys; ++i) {
 			ToyData toyData = toyDatas [i];
 			ToyStoreGroup group = new ToyStoreGroup(toyData, width, groupHeight);
 			group.y = outerTopY-groupHeight/2-i*(groupHeight+buffer);
