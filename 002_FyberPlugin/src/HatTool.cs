@@ -150,16 +150,16 @@ public class HatTool : FContainer
 
 	private void AddHatPosition(AnimalData animal)
 	{
-		float x = animal.smallHatPos.x;
-		float y = animal.smallHatPos.y;
-		float x2 = animal.smallHatSleepPos.x;
-		float y2 = animal.smallHatSleepPos.y;
-		float x3 = animal.bigHatPos.x;
-		float y3 = animal.bigHatPos.y;
-		float x4 = animal.bigHatSleepPos.x;
-		float num = animal.bigHatSleepPos.y;
+		float smallX = animal.smallHatPos.x;
+		float smallY = animal.smallHatPos.y;
+		float smallSleepX = animal.smallHatSleepPos.x;
+		float smallSleepY = animal.smallHatSleepPos.y;
+		float bigX = animal.bigHatPos.x;
+		float bigY = animal.bigHatPos.y;
+		float bigSleepX = animal.bigHatSleepPos.x;
+		float bigSleepY = animal.bigHatSleepPos.y;
 		CultureInfo inv = CultureInfo.InvariantCulture;
-		result = result + "hats.Add(new HatPosition(\"" + animal.slug + "\"," + x.ToString(inv) + "f," + y.ToString(inv) + "f," + x2.ToString(inv) + "f," + y2.ToString(inv) + "f," + x3.ToString(inv) + "f," + y3.ToString(inv) + "f," + x4.ToString(inv) + "f," + num.ToString(inv) + "f));\n";
+		result = result + "hats.Add(new HatPosition(\"" + animal.slug + "\"," + smallX.ToString(inv) + "f," + smallY.ToString(inv) + "f," + smallSleepX.ToString(inv) + "f," + smallSleepY.ToString(inv) + "f," + bigX.ToString(inv) + "f," + bigY.ToString(inv) + "f," + bigSleepX.ToString(inv) + "f," + bigSleepY.ToString(inv) + "f));\n";
 	}
 
 	public static string WriteFile(string text)
