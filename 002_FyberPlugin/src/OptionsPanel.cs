@@ -22,12 +22,12 @@ public class OptionsPanel : Panel
 		fSliceSprite.SetPosition(0f, -10f);
 		contentContainer.AddChild(fSliceSprite);
 
-		DualLabel dualLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Audio");
-		contentContainer.AddChild(dualLabel);
-		dualLabel.y = -16f;
-		DualLabel dualLabel2 = new DualLabel(DZFonts.SMALL, "Sounds are");
-		dualLabel2.SetPosition(-28f, -27f);
-		contentContainer.AddChild(dualLabel2);
+		DualLabel audioLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Audio");
+		contentContainer.AddChild(audioLabel);
+		audioLabel.y = -16f;
+		DualLabel soundsLabel = new DualLabel(DZFonts.SMALL, "Sounds are");
+		soundsLabel.SetPosition(-28f, -27f);
+		contentContainer.AddChild(soundsLabel);
 		bool sfxOn = Core.settingsData.sfxOn;
 		SimpleButton sfxButton = new SimpleButton((!sfxOn) ? "Off" : "On", 50f, 25f, (!sfxOn) ? SimpleButtonColor.Red : SimpleButtonColor.Green, true);
 		sfxButton.SetPosition(-28f, -46f);
@@ -40,9 +40,9 @@ public class OptionsPanel : Panel
 			Core.audioManager.fxManager.isMuted = !Core.settingsData.sfxOn;
 		};
 
-		DualLabel dualLabel3 = new DualLabel(DZFonts.SMALL, "Music is");
-		dualLabel3.SetPosition(28f, -27f);
-		contentContainer.AddChild(dualLabel3);
+		DualLabel musicLabel = new DualLabel(DZFonts.SMALL, "Music is");
+		musicLabel.SetPosition(28f, -27f);
+		contentContainer.AddChild(musicLabel);
 		bool musicOn = Core.settingsData.musicOn;
 
 		SimpleButton musicButton = new SimpleButton((!musicOn) ? "Off" : "On", 50f, 25f, (!musicOn) ? SimpleButtonColor.Red : SimpleButtonColor.Green, true);
@@ -63,13 +63,13 @@ public class OptionsPanel : Panel
 		fSliceSprite.SetAnchor(0.5f, 1f);
 		fSliceSprite.SetPosition(0f, -67f);
 		contentContainer.AddChild(fSliceSprite);
-		DualLabel dualLabel4 = new DualLabel(DZFonts.MEDIUM_BOLD, "Notifications");
-		dualLabel4.SetPosition(0f, -74f);
-		contentContainer.AddChild(dualLabel4);
-		DualLabel dualLabel5 = new DualLabel(DZFonts.SMALL, "First animal\nfalls sleep");
-		dualLabel5.SetAnchor(1f, 0.5f);
-		dualLabel5.SetPosition(2f, -94f);
-		contentContainer.AddChild(dualLabel5);
+		DualLabel notificationsLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Notifications");
+		notificationsLabel.SetPosition(0f, -74f);
+		contentContainer.AddChild(notificationsLabel);
+		DualLabel firstAsleepLabel = new DualLabel(DZFonts.SMALL, "First animal\nfalls sleep");
+		firstAsleepLabel.SetAnchor(1f, 0.5f);
+		firstAsleepLabel.SetPosition(2f, -94f);
+		contentContainer.AddChild(firstAsleepLabel);
 		bool shouldShowFirstAnimalSleepNotification = Core.settingsData.shouldShowFirstAnimalSleepNotification;
 		this._firstButton = new SimpleButton((!shouldShowFirstAnimalSleepNotification) ? "Off" : "On", 50f, 25f, (!shouldShowFirstAnimalSleepNotification) ? SimpleButtonColor.Red : SimpleButtonColor.Green, true);
 		this._firstButton.SetPosition(28f, -96f);
@@ -87,10 +87,10 @@ public class OptionsPanel : Panel
 		{
 			DZUtils.ShowDisabledForToddler();
 		};
-		DualLabel dualLabel6 = new DualLabel(DZFonts.SMALL, "Last animal\nfalls asleep");
-		dualLabel6.SetAnchor(1f, 0.5f);
-		dualLabel6.SetPosition(2f, -120f);
-		contentContainer.AddChild(dualLabel6);
+		DualLabel lastAsleepLabel = new DualLabel(DZFonts.SMALL, "Last animal\nfalls asleep");
+		lastAsleepLabel.SetAnchor(1f, 0.5f);
+		lastAsleepLabel.SetPosition(2f, -120f);
+		contentContainer.AddChild(lastAsleepLabel);
 		bool shouldShowAllAnimalsSleepNotification = Core.settingsData.shouldShowAllAnimalsSleepNotification;
 		this._lastButton = new SimpleButton((!shouldShowAllAnimalsSleepNotification) ? "Off" : "On", 50f, 25f, (!shouldShowAllAnimalsSleepNotification) ? SimpleButtonColor.Red : SimpleButtonColor.Green, true);
 		this._lastButton.SetPosition(28f, -122f);
@@ -111,25 +111,25 @@ public class OptionsPanel : Panel
 
 		this.AddCloudButton();
 
-		SimpleButton simpleButton = new SimpleButton("Advanced Options", 106f, 25f, SimpleButtonColor.Purple, false);
-		simpleButton.SetPosition(0f, -182f);
-		simpleButton.SignalTap += delegate (SimpleButton b)
+		SimpleButton advancedButton = new SimpleButton("Advanced Options", 106f, 25f, SimpleButtonColor.Purple, false);
+		advancedButton.SetPosition(0f, -182f);
+		advancedButton.SignalTap += delegate (SimpleButton b)
 		{
 			Core.popupManager.ShowPopup(new AdvancedOptionsPopup());
 		};
-		contentContainer.AddChild(simpleButton);
+		contentContainer.AddChild(advancedButton);
 		if (PlayerPrefs.HasKey("giftID"))
 		{
-			string text = PlayerPrefs.GetString("giftID");
-			DualLabel dualLabel7 = new DualLabel(DZFonts.SMALL_NARROW, text, new Color(0.95f, 0.59f, 0f), new Color(0f, 0f, 0f, 0.3f));
-			dualLabel7.SetAnchor(1f, 0f);
-			dualLabel7.SetPosition(base.width / 2f - 7f, -base.height + 10f);
-			contentContainer.AddChild(dualLabel7);
+			string giftID = PlayerPrefs.GetString("giftID");
+			DualLabel giftIDLabel = new DualLabel(DZFonts.SMALL_NARROW, giftID, new Color(0.95f, 0.59f, 0f), new Color(0f, 0f, 0f, 0.3f));
+			giftIDLabel.SetAnchor(1f, 0f);
+			giftIDLabel.SetPosition(base.width / 2f - 7f, -base.height + 10f);
+			contentContainer.AddChild(giftIDLabel);
 		}
-		DualLabel dualLabel8 = new DualLabel(DZFonts.SMALL_NARROW, Core.versionString, new Color(0.95f, 0.59f, 0f), new Color(0f, 0f, 0f, 0.3f));
-		dualLabel8.SetAnchor(0f, 0f);
-		dualLabel8.SetPosition(-base.width / 2f + 7f, -base.height + 10f);
-		contentContainer.AddChild(dualLabel8);
+		DualLabel versionLabel = new DualLabel(DZFonts.SMALL_NARROW, Core.versionString, new Color(0.95f, 0.59f, 0f), new Color(0f, 0f, 0f, 0.3f));
+		versionLabel.SetAnchor(0f, 0f);
+		versionLabel.SetPosition(-base.width / 2f + 7f, -base.height + 10f);
+		contentContainer.AddChild(versionLabel);
 		ListenForUpdate(HandleUpdate);
 	}
 
