@@ -10,9 +10,9 @@ public class PaperSelectPanel : Panel
 		{
 			this.shouldShowShare = true;
 		}
-		DualLabel dualLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Read a Review!");
-		this.contentContainer.AddChild(dualLabel);
-		dualLabel.y = -15f;
+		DualLabel titleLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "Read a Review!");
+		this.contentContainer.AddChild(titleLabel);
+		titleLabel.y = -15f;
 		this.SetupPapers();
 	}
 
@@ -29,16 +29,16 @@ public class PaperSelectPanel : Panel
 		for (int i = 0; i < count; i++)
 		{
 			RegionData region = regions[i];
-			SimpleButton simpleButton = new SimpleButton(string.Empty, width, buttonHeight, region.theme.simpleButtonColor, false);
-			simpleButton.x = 0f;
-			simpleButton.y = yOff - buttonHeight / 2f - (float)i * (buttonHeight + yBuffer);
-			simpleButton.effectManager = Core.popupEffectManager;
-			this.contentContainer.AddChild(simpleButton);
-			FSprite fSprite = new FSprite("Newspapers/tiny");
-			simpleButton.AddChild(fSprite);
-			fSprite.anchorX = 0f;
-			fSprite.x = -(width / 2f) + 6f;
-			fSprite.y = 1f;
+			SimpleButton regionButton = new SimpleButton(string.Empty, width, buttonHeight, region.theme.simpleButtonColor, false);
+			regionButton.x = 0f;
+			regionButton.y = yOff - buttonHeight / 2f - i * (buttonHeight + yBuffer);
+			regionButton.effectManager = Core.popupEffectManager;
+			this.contentContainer.AddChild(regionButton);
+			FSprite paperSprite = new FSprite("Newspapers/tiny");
+			regionButton.AddChild(paperSprite);
+			paperSprite.anchorX = 0f;
+			paperSprite.x = -(width / 2f) + 6f;
+			paperSprite.y = 1f;
 			bool isDiamond = true;
 			List<AnimalData> animalDatas = region.animalDatas;
 			for (int j = 0; j < animalDatas.Count; j++)
@@ -52,32 +52,32 @@ public class PaperSelectPanel : Panel
 			ReviewScore reviewScore = Core.paperboy.GetReviewScoreForRegion(region);
 			if (isDiamond)
 			{
-				FSprite fSprite2 = new FSprite("Newspapers/diamond");
-				simpleButton.AddChild(fSprite2);
-				fSprite2.x = fSprite.x + fSprite.width * 0.5f;
-				fSprite2.y = fSprite.y;
+				FSprite diamondSprite = new FSprite("Newspapers/diamond");
+				regionButton.AddChild(diamondSprite);
+				diamondSprite.x = paperSprite.x + paperSprite.width * 0.5f;
+				diamondSprite.y = paperSprite.y;
 			}
 			else
 			{
-				DualLabel dualLabel = new DualLabel(DZFonts.MEDIUM_BOLD, reviewScore.scoreStr, region.theme.bgColor, new Color(1f, 1f, 1f, 0.5f));
-				simpleButton.AddChild(dualLabel);
-				dualLabel.x = fSprite.x + fSprite.width * 0.5f + 1f;
-				dualLabel.y = fSprite.y + 1f + 0.5f;
+				DualLabel scoreLabel = new DualLabel(DZFonts.MEDIUM_BOLD, reviewScore.scoreStr, region.theme.bgColor, new Color(1f, 1f, 1f, 0.5f));
+				regionButton.AddChild(scoreLabel);
+				scoreLabel.x = paperSprite.x + paperSprite.width * 0.5f + 1f;
+				scoreLabel.y = paperSprite.y + 1f + 0.5f;
 			}
-			simpleButton.mainLabel.SetAnchor(0f, 0.5f);
-			simpleButton.mainLabel.x = fSprite.x + fSprite.width + 5f;
-			simpleButton.mainLabel.text = region.newspaperTitle;
-			simpleButton.canTapWhileDisabled = true;
+			regionButton.mainLabel.SetAnchor(0f, 0.5f);
+			regionButton.mainLabel.x = paperSprite.x + paperSprite.width + 5f;
+			regionButton.mainLabel.text = region.newspaperTitle;
+			regionButton.canTapWhileDisabled = true;
 			if (reviewScore == ReviewScore.F)
 			{
-				simpleButton.isEnabled = false;
-				simpleButton.SignalDisabledTap += delegate(SimpleButton b)
+				regionButton.isEnabled = false;
+				regionButton.SignalDisabledTap += delegate(SimpleButton b)
 				{
 					AlertPopup popup = new AlertPopup("No Review Yet", region.newspaperAuthor + " says " + region.newspaperAuthPronoun + "\nwon't review your zoo\nuntil you rescue some\n" + region.title + " animals.", 110f, false);
 					Core.popupManager.ShowPopup(popup);
 				};
 			}
-			simpleButton.SignalTap += delegate(SimpleButton b)
+			regionButton.SignalTap += delegate(SimpleButton b)
 			{
 				PaperReviewPopup popup = new PaperReviewPopup(region, reviewScore, isDiamond);
 				Core.popupManager.ShowPopup(popup);
