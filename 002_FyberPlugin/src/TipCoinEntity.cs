@@ -153,15 +153,15 @@ public class TipCoinEntity : Entity
 		{
 			// Converts the coin sprite's origin into the effect manager's space so the burst
 			// appears where the coin is drawn.
-			Vector2 vector = Core.sectionEffectManager.OtherToLocal(this.coinSprite, Vector2.zero);
-			Core.sectionEffectManager.ShowParticleBurst(vector.x, vector.y, 30, "Collectibles/Bux1", this.coinType.particleColors);
-			Core.popupEffectManager.DoCoinBurst(vector, this.coinType.coins, "zooTipBux");
+			Vector2 burstPosition = Core.sectionEffectManager.OtherToLocal(this.coinSprite, Vector2.zero);
+			Core.sectionEffectManager.ShowParticleBurst(burstPosition.x, burstPosition.y, 30, "Collectibles/Bux1", this.coinType.particleColors);
+			Core.popupEffectManager.DoCoinBurst(burstPosition, this.coinType.coins, "zooTipBux");
 		}
 		else
 		{
-			Vector2 vector2 = Core.sectionEffectManager.OtherToLocal(this.coinSprite, Vector2.zero);
-			Core.sectionEffectManager.ShowParticleBurst(vector2.x, vector2.y, Mathf.Min(50, 10 + this.coinType.coins), "Collectibles/TipCoin1", this.coinType.particleColors);
-			Core.popupEffectManager.DoCoinBurst(vector2, this.coinType.coins, "zooTipCoins");
+			Vector2 burstPosition = Core.sectionEffectManager.OtherToLocal(this.coinSprite, Vector2.zero);
+			Core.sectionEffectManager.ShowParticleBurst(burstPosition.x, burstPosition.y, Mathf.Min(50, 10 + this.coinType.coins), "Collectibles/TipCoin1", this.coinType.particleColors);
+			Core.popupEffectManager.DoCoinBurst(burstPosition, this.coinType.coins, "zooTipCoins");
 		}
 		this.entityArea.RemoveEntity(this);
 	}
