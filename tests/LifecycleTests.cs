@@ -1,4 +1,4 @@
-// Start-up and load, saving, resume, passive earning, the back key, reload and music (jobs #1-#6, #10).
+// Start-up and load, saving, resume, passive earning, the back key, reload and music.
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Menus, store, options, bus game, reviews, tutorials and tiers (jobs #46-#57, #64-#66).
+// Menus, store, options, bus game, reviews, tutorials and tiers.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -67,7 +67,6 @@ public class MenuTests : GameTest
 		GameHost.RunFrames(30);
 	}
 
-	// #53
 	[Fact]
 	public void MenuOpensPanelsAndCloseOrBackKeyReturnsToZoo()
 	{
@@ -90,7 +89,6 @@ public class MenuTests : GameTest
 		Assert.False(Shows("Quit game?"));
 	}
 
-	// #54
 	[Fact]
 	public void OptionsTogglesAreSavedAndMuteTheAudio()
 	{
@@ -117,7 +115,6 @@ public class MenuTests : GameTest
 		Assert.False(Core.settingsData.shouldShowFirstAnimalSleepNotification);
 	}
 
-	// #49, #50
 	[Fact]
 	public void StoreOpensFromMenuAndBuyingFailsUnpaid()
 	{
@@ -132,7 +129,7 @@ public class MenuTests : GameTest
 		Assert.IsType<StorePopup>(Core.storePopupManager.currentPopup);
 	}
 
-	// #50: what a completed purchase would credit (the handler the billing listener calls)
+	// What a completed purchase would credit (the handler the billing listener calls)
 	[Fact]
 	public void CompletedPurchaseCreditsThePackAndSaves()
 	{
@@ -144,7 +141,6 @@ public class MenuTests : GameTest
 		Assert.True(File.Exists(Path.Combine(dataPath, "global.data")));
 	}
 
-	// #51, #55
 	[Fact]
 	public void RestoreRestoresNothingAndToddlerModeBlocksTheStore()
 	{
@@ -178,7 +174,6 @@ public class MenuTests : GameTest
 		Assert.False(Core.settingsData.toddlerModeOn);
 	}
 
-	// #56
 	[Fact]
 	public void ResetGameDeletesAllDataAndLoadsDefaults()
 	{
@@ -199,7 +194,6 @@ public class MenuTests : GameTest
 		Assert.False(File.Exists(Path.Combine(dataPath, "global.data")) && File.ReadAllText(Path.Combine(dataPath, "global.data")).Contains("4321"));
 	}
 
-	// #57
 	[Fact]
 	public void CreditsMoreGamesAndTipsOpenUrlsAndAdvanceTips()
 	{
@@ -220,7 +214,6 @@ public class MenuTests : GameTest
 		Assert.Equal(2, Application.openedURLs.Count);
 	}
 
-	// #46
 	[Fact]
 	public void NewReviewArrivesAsANewspaperCard()
 	{
@@ -236,7 +229,6 @@ public class MenuTests : GameTest
 		Assert.True(Shows(farm.newspaperTitle + "\nreviewed your zoo!"));
 	}
 
-	// #47
 	[Fact]
 	public void ZooReviewsListsRegionsAndOpensAReview()
 	{
@@ -255,7 +247,6 @@ public class MenuTests : GameTest
 		Assert.True(Screen().Contains("label \"Grade: "));
 	}
 
-	// #48
 	[Fact]
 	public void TripleTapOnTheBusPlaysTheBusGameUntilGameOver()
 	{
@@ -285,7 +276,6 @@ public class MenuTests : GameTest
 		Assert.IsType<ZooSection>(Core.sectionManager.currentSection);
 	}
 
-	// #64
 	[Fact]
 	public void RateMeCardAfterLongPlayOpensTheStorePage()
 	{
@@ -299,7 +289,6 @@ public class MenuTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("hasAskedForRating"));
 	}
 
-	// #65
 	[Fact]
 	public void FiveAnimalTutorialGivesTenBux()
 	{
@@ -315,7 +304,6 @@ public class MenuTests : GameTest
 		Assert.Equal(1, Core.playerData.tutorialAccounts.Get("FiveAnimal"));
 	}
 
-	// #66
 	[Fact]
 	public void TierFollowsAnimalCountAndRisingShowsATierCard()
 	{

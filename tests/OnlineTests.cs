@@ -1,4 +1,4 @@
-// Sign-in, cloud saves, sharing, ads and leaderboards (jobs #58-#63).
+// Sign-in, cloud saves, sharing, ads and leaderboards.
 using System.Collections.Generic;
 using System.IO;
 using GooglePlayGames;
@@ -70,7 +70,6 @@ public class OnlineTests : GameTest
 		return System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String((string)slots["0"]));
 	}
 
-	// #62
 	[Fact]
 	public void SignInPopupSignsInAndIsRemembered()
 	{
@@ -89,7 +88,6 @@ public class OnlineTests : GameTest
 		Assert.True(Social.localUser.authenticated);
 	}
 
-	// #58, #59
 	[Fact]
 	public void CloudSaveOfAnotherDeviceIsLoadedThenDeleted()
 	{
@@ -151,7 +149,6 @@ public class OnlineTests : GameTest
 		Assert.NotEqual(slug, Core.cloudManager.deviceSlug);
 	}
 
-	// #60
 	[Fact]
 	public void StatsShareSendsAScreenshot()
 	{
@@ -163,7 +160,6 @@ public class OnlineTests : GameTest
 		Assert.True(File.Exists(ImageShare.lastImagePath));
 	}
 
-	// #61
 	[Fact]
 	public void CrossPromoShowsAnInterstitialEveryFifthExitAfterSecondRegion()
 	{
@@ -179,7 +175,6 @@ public class OnlineTests : GameTest
 		Assert.Single(ChartboostSDK.Chartboost.interstitialsShown);
 	}
 
-	// #63
 	[Fact]
 	public void LeaderboardButtonAsksToSignInThenScoresAreSubmitted()
 	{

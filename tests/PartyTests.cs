@@ -1,4 +1,4 @@
-// Discos, toys, hats, space reQuests and incidents (jobs #33-#45; #39 decor is unreachable).
+// Discos, toys, hats, space reQuests and incidents (the decor is unreachable).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -73,7 +73,7 @@ public class PartyTests : GameTest
 		AssertNoExceptions();
 	}
 
-	// #33: START A DISCO PARTY! > disco tutorial > 1 Minute: 1 bux, a minute of disco, pens earn double
+	// START A DISCO PARTY! > disco tutorial > 1 Minute: 1 bux, a minute of disco, pens earn double
 	[Fact]
 	public void StartDiscoPartyForOneMinute()
 	{
@@ -108,7 +108,7 @@ public class PartyTests : GameTest
 		Assert.InRange(earned, expected - 1, expected);
 	}
 
-	// #33 rules: no disco before the five-animal tutorial; too few bux spends nothing
+	// No disco before the five-animal tutorial; too few bux spends nothing
 	[Fact]
 	public void DiscoRefusedBeforeFiveAnimalsAndWithoutBux()
 	{
@@ -128,7 +128,7 @@ public class PartyTests : GameTest
 		Assert.False(Core.accountant.IsDisco());
 	}
 
-	// #34: RUSH THE PARTY! > Rush Now: 5 bux for an hour left, the disco's remaining coins, disco ends
+	// RUSH THE PARTY! > Rush Now: 5 bux for an hour left, the disco's remaining coins, disco ends
 	[Fact]
 	public void RushThePartyEndsItForItsCoins()
 	{
@@ -152,7 +152,7 @@ public class PartyTests : GameTest
 		Assert.Contains("label \"START A DISCO PARTY!\"", Screen());
 	}
 
-	// #34 rule: too few bux for the rush spends and ends nothing
+	// Too few bux for the rush spends and ends nothing
 	[Fact]
 	public void RushWithoutEnoughBuxKeepsTheParty()
 	{
@@ -172,7 +172,7 @@ public class PartyTests : GameTest
 		Assert.InRange(Core.playerData.coins - coins, 0, 5);
 	}
 
-	// #35: DISCO LIGHTING > Strobe sets and keeps the lighting; the party lights follow it
+	// DISCO LIGHTING > Strobe sets and keeps the lighting; the party lights follow it
 	[Fact]
 	public void DiscoLightingChoiceIsKept()
 	{
@@ -193,7 +193,7 @@ public class PartyTests : GameTest
 		Assert.Same(PartyLightingType.Strobe, Core.playerData.partyLighting);
 	}
 
-	// #36: the entrance toy stand opens the Ball Shop; buy a ball for coins, remove it, use it again
+	// The entrance toy stand opens the Ball Shop; buy a ball for coins, remove it, use it again
 	[Fact]
 	public void BallShopBuyRemoveAndUseBall()
 	{
@@ -236,7 +236,7 @@ public class PartyTests : GameTest
 		Assert.Equal(0, Core.playerData.toySet.GetCount(toy));
 	}
 
-	// #36 rule: the ball shop opens only once toys are unlocked
+	// The ball shop opens only once toys are unlocked
 	[Fact]
 	public void NoToyStandBeforeToysUnlock()
 	{
@@ -248,7 +248,7 @@ public class PartyTests : GameTest
 		}
 	}
 
-	// #37: pen info > Manage Hats > BUY HATS > a hat's button: coins (or bux) for one more hat
+	// Pen info > Manage Hats > BUY HATS > a hat's button: coins (or bux) for one more hat
 	[Fact]
 	public void BuyHatInHatStore()
 	{
@@ -271,7 +271,7 @@ public class PartyTests : GameTest
 		Assert.Equal(1, Core.statsData.GetStat("BuyStoreHat"));
 	}
 
-	// #37 rule: a hat the player cannot afford is not sold
+	// A hat the player cannot afford is not sold
 	[Fact]
 	public void HatTooDearIsNotSold()
 	{
@@ -289,7 +289,7 @@ public class PartyTests : GameTest
 		Assert.Equal(0, Core.statsData.GetStat("BuyStoreHat"));
 	}
 
-	// #38: Manage Hats: drag a hat from the inventory onto an animal, then back to the inventory
+	// Manage Hats: drag a hat from the inventory onto an animal, then back to the inventory
 	[Fact]
 	public void DragHatOntoAnimalAndBack()
 	{
@@ -341,7 +341,7 @@ public class PartyTests : GameTest
 		AssertNoExceptions();
 	}
 
-	// #40: held animals (PREP FOR SPACE) count per species up to the maximum and are saved
+	// Held animals (PREP FOR SPACE) count per species up to the maximum and are saved
 	[Fact]
 	public void HoldAnimalsForSpaceUpToTheMaximum()
 	{
@@ -361,7 +361,7 @@ public class PartyTests : GameTest
 		Assert.Equal(Config.MAX_HELD_ANIMALS, Core.questManager.GetHeldAnimalCount());
 	}
 
-	// #41: Space reQuests list > SEND! uses up the held animals and pays space coins
+	// Space reQuests list > SEND! uses up the held animals and pays space coins
 	[Fact]
 	public void SendHeldAnimalsToFulfilRequest()
 	{
@@ -387,7 +387,7 @@ public class PartyTests : GameTest
 		Assert.Equal(spaceCoins + quest.rewardSpaceCoins, Core.playerData.spaceCoins);
 	}
 
-	// #41 rule: a request without its animals held cannot be sent
+	// A request without its animals held cannot be sent
 	[Fact]
 	public void RequestWithoutHeldAnimalsCannotBeSent()
 	{
@@ -408,7 +408,7 @@ public class PartyTests : GameTest
 		Assert.Equal(0, Core.playerData.spaceCoins);
 	}
 
-	// #42: lost hat: the card explains, the hatted animal in its pen is tapped, Return Hat pays
+	// Lost hat: the card explains, the hatted animal in its pen is tapped, Return Hat pays
 	[Fact]
 	public void LostHatFoundAndReturned()
 	{
@@ -436,7 +436,7 @@ public class PartyTests : GameTest
 		Assert.True(Core.playerData.incidentTimer.ticksLeft > 0);
 	}
 
-	// #43: missing animal: the stray in another pen is tapped; all found gives a reward
+	// Missing animal: the stray in another pen is tapped; all found gives a reward
 	[Fact]
 	public void MissingAnimalFoundAndRewarded()
 	{
@@ -459,7 +459,7 @@ public class PartyTests : GameTest
 		Assert.True(Core.playerData.bux == bux + 1 || Core.playerData.coins > coins);
 	}
 
-	// #44: sell an animal: the card's offer, Sell: coins, fewer animals in the pen
+	// Sell an animal: the card's offer, Sell: coins, fewer animals in the pen
 	[Fact]
 	public void SellAnimalOfferAccepted()
 	{
@@ -479,7 +479,7 @@ public class PartyTests : GameTest
 		Assert.Null(Core.incidentManager.currentIncident);
 	}
 
-	// #44 rule: Nope keeps the animals and the coins, and ends the incident
+	// Nope keeps the animals and the coins, and ends the incident
 	[Fact]
 	public void SellAnimalOfferDeclined()
 	{
@@ -495,7 +495,7 @@ public class PartyTests : GameTest
 		Assert.Null(Core.incidentManager.currentIncident);
 	}
 
-	// #45: happy event: the card's popup, its reward button pays coins
+	// Happy event: the card's popup, its reward button pays coins
 	[Fact]
 	public void HappyEventRewardCollected()
 	{

@@ -1,4 +1,4 @@
-// Rescues (jobs #23-#32): aircraft and regions, starting a rescue, the scratch board, rewards,
+// Rescues: aircraft and regions, starting a rescue, the scratch board, rewards,
 // extra attempts, the end of a round and animal patterns.
 using System;
 using ChartboostSDK;

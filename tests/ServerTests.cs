@@ -1,4 +1,4 @@
-// The game's servers, played by a small local HTTP server: news (#7), store values (#8), gifts (#9).
+// The game's servers, played by a small local HTTP server: news, store values, gifts.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The zoo screen and its lots (jobs #11-#22): swiping, the minimap, tips, waking, discos, pen info,
+// The zoo screen and its lots: swiping, the minimap, tips, waking, discos, pen info,
 // stats, the lot layout, building pens, hurrying them, the empty lot and the gardens.
 using System;
 using UnityEngine;
@@ -49,7 +49,7 @@ public class ZooTests : GameTest
 		AssertNoExceptions();
 	}
 
-	// #11: swiping the footer strip and the world moves lot by lot; reaching the helipad starts the balloon guide
+	// Swiping the footer strip and the world moves lot by lot; reaching the helipad starts the balloon guide
 	[Fact]
 	public void SwipeBrowsesLotByLot()
 	{
@@ -68,7 +68,7 @@ public class ZooTests : GameTest
 		Assert.Contains("rescue some animals.", Screen());
 	}
 
-	// #12: MAP opens the minimap; its END button moves the zoo to the last lot and closes the map
+	// MAP opens the minimap; its END button moves the zoo to the last lot and closes the map
 	[Fact]
 	public void MinimapButtonJumpsToLot()
 	{
@@ -82,7 +82,7 @@ public class ZooTests : GameTest
 		Assert.Contains("label \"GO RESCUE ANIMALS!\"", Screen());
 	}
 
-	// #13: after the first rescue trip visitors throw tips; tapping one sends its coins to the wallet
+	// After the first rescue trip visitors throw tips; tapping one sends its coins to the wallet
 	[Fact]
 	public void VisitorTipIsTappedAndCredited()
 	{
@@ -106,7 +106,7 @@ public class ZooTests : GameTest
 		Assert.DoesNotContain(tip, zoo.visitorArea.entities);
 	}
 
-	// #13: leaving the zoo collects a bux tip left lying; a coin left until it expires pays nothing
+	// Leaving the zoo collects a bux tip left lying; a coin left until it expires pays nothing
 	[Fact]
 	public void LeavingZooCollectsTipsAndExpiredTipsVanish()
 	{
@@ -127,7 +127,7 @@ public class ZooTests : GameTest
 		Assert.Equal(0, Core.playerData.coins);
 	}
 
-	// #14: a sleeping pen raises a sleep card; the card leads to the pen and WAKE UP! wakes it
+	// A sleeping pen raises a sleep card; the card leads to the pen and WAKE UP! wakes it
 	[Fact]
 	public void SleepCardLeadsToPenAndWakeUpWakesIt()
 	{
@@ -174,7 +174,7 @@ public class ZooTests : GameTest
 		Assert.Contains("Wake up all animals?", Screen());
 	}
 
-	// #15: coming back to ten sleeping pens offers a disco card; Paaarty! costs a bux and wakes them all
+	// Coming back to ten sleeping pens offers a disco card; Paaarty! costs a bux and wakes them all
 	[Fact]
 	public void DiscoWakeCardStartsDisco()
 	{
@@ -188,7 +188,7 @@ public class ZooTests : GameTest
 		Assert.DoesNotContain(Core.zooData.penDatas, pen => pen.penMode == PenMode.Sleeping);
 	}
 
-	// #15: without a bux the party asks for bux and starts nothing
+	// Without a bux the party asks for bux and starts nothing
 	[Fact]
 	public void DiscoWakeWithoutBuxAsksForBux()
 	{
@@ -199,7 +199,7 @@ public class ZooTests : GameTest
 		Assert.Contains("Need more DiscoBux!", Screen());
 	}
 
-	// #16: the animal button on a pen's footer opens the pen's info
+	// The animal button on a pen's footer opens the pen's info
 	[Fact]
 	public void PenFooterOpensPenInfo()
 	{
@@ -217,7 +217,7 @@ public class ZooTests : GameTest
 		Assert.Null(Core.popupManager.currentPopup);
 	}
 
-	// #17: the header's coins/min opens the stats; sleeping pens count as animals but earn nothing
+	// The header's coins/min opens the stats; sleeping pens count as animals but earn nothing
 	[Fact]
 	public void CoinsPerMinOpensStats()
 	{
@@ -237,7 +237,7 @@ public class ZooTests : GameTest
 		Assert.Contains("label \"" + sheep.levelCoinsPerMinute.ToString("0.0") + DZFonts.COIN_WITH_SPACE + "\"", screen);
 	}
 
-	// #18: lots run office, gardens, helipad, entrance, the pens by species, then the empty lot
+	// Lots run office, gardens, helipad, entrance, the pens by species, then the empty lot
 	[Fact]
 	public void LotsAreLaidOutInOrder()
 	{
@@ -257,7 +257,7 @@ public class ZooTests : GameTest
 		Assert.Equal(7, zoo.endIndex);
 	}
 
-	// #18: once enough pens are maxed the space pen and launch pad open left of the helipad
+	// Once enough pens are maxed the space pen and launch pad open left of the helipad
 	[Fact]
 	public void MaxedPensAddSpaceLots()
 	{
@@ -280,7 +280,7 @@ public class ZooTests : GameTest
 		Assert.Equal(zoo.launchPadIndex + 1, zoo.helipadIndex);
 	}
 
-	// #19: the first animal of a species starts a pen under construction; when its time has passed the pen opens
+	// The first animal of a species starts a pen under construction; when its time has passed the pen opens
 	[Fact]
 	public void NewSpeciesBuildsPenThatOpensInTime()
 	{
@@ -322,7 +322,7 @@ public class ZooTests : GameTest
 		return pen;
 	}
 
-	// #20: HURRY! on a building pen pays its bux and finishes the pen
+	// HURRY! on a building pen pays its bux and finishes the pen
 	[Fact]
 	public void HurryFinishesConstruction()
 	{
@@ -335,7 +335,7 @@ public class ZooTests : GameTest
 		Assert.IsType<PenLot>(ZooSection.instance.GetLotDataAtIndex(ZooSection.instance.activeLotIndex).lot);
 	}
 
-	// #20: a long build costs 10 bux or more: short of bux it asks for bux, with enough it asks first
+	// A long build costs 10 bux or more: short of bux it asks for bux, with enough it asks first
 	[Fact]
 	public void HurryLongBuildNeedsBuxAndConfirmation()
 	{
@@ -359,7 +359,7 @@ public class ZooTests : GameTest
 		Assert.Equal(0, Core.playerData.bux);
 	}
 
-	// #21: the empty lot at the end sends the player back to the helipad
+	// The empty lot at the end sends the player back to the helipad
 	[Fact]
 	public void EmptyLotGoesToHelipad()
 	{
@@ -373,7 +373,7 @@ public class ZooTests : GameTest
 		Assert.Contains("rescue some animals.", Screen());
 	}
 
-	// #22: maxing a pen announces the region's garden; the garden lot's FREEDOM PROGRESS opens its popup
+	// Maxing a pen announces the region's garden; the garden lot's FREEDOM PROGRESS opens its popup
 	[Fact]
 	public void MaxedPenOpensGarden()
 	{
@@ -398,7 +398,7 @@ public class ZooTests : GameTest
 		Assert.Contains("label \" Freedom Progress\"", Screen());
 	}
 
-	// #13: bux tips come only once the five-animal tutorial has allowed bux
+	// Bux tips come only once the five-animal tutorial has allowed bux
 	[Fact]
 	public void BuxTipsWaitForTheFiveAnimalTutorial()
 	{
