@@ -81,8 +81,8 @@ public class DecorConfigPanel : Panel
 		float chipHeight = ScrollerHatChip.HEIGHT;
 		float colSpacing = 0f;
 		float rowSpacing = 2f;
-		float width = (float)colWidth * chipWidth + (float)(colWidth - 1) * colSpacing;
-		float height = (float)rowHeight * chipHeight + (float)(rowHeight - 1) * rowSpacing;
+		float width = colWidth * chipWidth + (colWidth - 1) * colSpacing;
+		float height = rowHeight * chipHeight + (rowHeight - 1) * rowSpacing;
 		FSliceSprite fsliceSprite = new FSliceSprite("UI/Rounded2_InnerShadow_Dark", width + 8f, height + 10f, 4f, 4f, 4f, 4f);
 		fsliceSprite.alpha = 0.7f;
 		fsliceSprite.SetPosition(startX, startY);
@@ -94,8 +94,8 @@ public class DecorConfigPanel : Panel
 			{
 				DecorData decorData = penDecorItems[chipIndex];
 				AnimalDecorChip animalDecorChip = new AnimalDecorChip(penData.animalData, decorData, chipIndex);
-				animalDecorChip.x = startX - width / 2f + chipWidth / 2f + (float)j * (chipWidth + colSpacing);
-				animalDecorChip.y = startY + height / 2f - chipHeight / 2f - (float)i * (chipHeight + rowSpacing);
+				animalDecorChip.x = startX - width / 2f + chipWidth / 2f + j * (chipWidth + colSpacing);
+				animalDecorChip.y = startY + height / 2f - chipHeight / 2f - i * (chipHeight + rowSpacing);
 				this.animalDecorChips.Add(animalDecorChip);
 				this.animalDecorChipContainer.AddChild(animalDecorChip);
 				chipIndex++;

@@ -38,7 +38,7 @@ public class DecorScroller : FContainer, FCapturedTouchableInterface, FSingleTou
         {
             DecorData decorData = this._decorDatas[i];
             ScrollerDecorChip scrollerDecorChip = new ScrollerDecorChip(decorData, animal);
-            scrollerDecorChip.x = ScrollerDecorChip.WIDTH * (float)i + ScrollerDecorChip.WIDTH / 2f;
+            scrollerDecorChip.x = ScrollerDecorChip.WIDTH * i + ScrollerDecorChip.WIDTH / 2f;
             this._content.AddChild(scrollerDecorChip);
             this._totalWidth += ScrollerDecorChip.WIDTH;
             this._chips.Add(scrollerDecorChip);

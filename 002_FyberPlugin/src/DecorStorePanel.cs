@@ -22,13 +22,13 @@ public class DecorStorePanel : Panel
         int count = this.decorDatas.Count;
         float horPadding = 0f;
         float hatGroupHeight = 30f;
-        float totalHeight = (float)count * hatGroupHeight + (float)(count - 1) * horPadding;
+        float totalHeight = count * hatGroupHeight + (count - 1) * horPadding;
         float startY = -31f;
         for (int i = 0; i < count; i++)
         {
             DecorData decorData = this.decorDatas[i];
             DecorStoreGroup child = new DecorStoreGroup(decorData, this.width, hatGroupHeight);
-            child.y = startY - hatGroupHeight / 2f - (float)i * (hatGroupHeight + horPadding);
+            child.y = startY - hatGroupHeight / 2f - i * (hatGroupHeight + horPadding);
             this.contentContainer.AddChild(child);
         }
         float scrollRange = totalHeight + 37f - this.height;

@@ -228,7 +228,7 @@ public class FXPlayer
                 "Joy/CollectCoin",
                 0.3f,
                 0f,
-                1f + (float)coinType.index * 0.05f,
+                1f + coinType.index * 0.05f,
                 0f
             );
         }

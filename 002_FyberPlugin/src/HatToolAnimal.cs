@@ -68,8 +68,8 @@ public class HatToolAnimal : FContainer
 
 	private void MoveHat(int deltaX, int deltaY)
 	{
-		hatSprite.x += (float)deltaX * 0.5f;
-		hatSprite.y += (float)deltaY * 0.5f;
+		hatSprite.x += deltaX * 0.5f;
+		hatSprite.y += deltaY * 0.5f;
 		switch (mode)
 		{
 		case HatToolMode.SmallAwake:
