@@ -276,7 +276,6 @@ public class AdminLot : Lot
 	CollidableEntity AddCollidable(CollidableData collidableData, float startX, float startY)
 	{
 		startX += index * Config.LOT_WIDTH;
-		startY = startY;
 
 		return AddCollidable(new CollidableEntity(collidableData, ZooSection.instance.visitorArea, startX, startY));
 	}

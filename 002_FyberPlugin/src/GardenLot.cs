@@ -181,7 +181,6 @@ public class GardenLot : Lot
     CollidableEntity AddZooCollidable(CollidableData collidableData, float startX, float startY)
     {
         startX += index * Config.LOT_WIDTH;
-        startY = startY;
         return AddZooCollidable(new CollidableEntity(collidableData, ZooSection.instance.visitorArea, startX, startY));
     }
 

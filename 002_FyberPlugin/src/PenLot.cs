@@ -330,7 +330,6 @@ public class PenLot : Lot {
 
 	private CollidableEntity AddVisitorCollidable(CollidableData collidableData, float startX, float startY) {
 		startX += index * Config.LOT_WIDTH;
-		startY = startY;
 		return AddVisitorCollidable(new CollidableEntity(collidableData, ZooSection.instance.visitorArea, startX, startY));		
 	}
 
