@@ -38,11 +38,11 @@ public class HoldingPenScroller : FContainer, FCapturedTouchableInterface, FSing
 		this._outer.AddChild(this._content = new FContainer());
 		Dictionary<AnimalData, int> heldAnimals = Core.questManager.heldAnimals;
 		this._animalDatas = new List<AnimalData>();
-		foreach (KeyValuePair<AnimalData, int> current in Core.questManager.heldAnimals)
+		foreach (KeyValuePair<AnimalData, int> held in Core.questManager.heldAnimals)
 		{
-			if (current.Value > 0)
+			if (held.Value > 0)
 			{
-				this._animalDatas.Add(current.Key);
+				this._animalDatas.Add(held.Key);
 			}
 		}
 		this._animalDatas.Sort((AnimalData a, AnimalData b) => a.allIndex - b.allIndex);
