@@ -9,6 +9,7 @@ public class HoldingPenLotFooter : Footer
     public MultiDualLabel holdingLabel;
 
     public int numQuests = -1;
+    public int numHeld = -1;
     public DualLabel subButtonLabel;
 
     public HoldingPenLotFooter(HoldingPenLotData lotData) : base (lotData)
@@ -64,10 +65,10 @@ public class HoldingPenLotFooter : Footer
             }
         }
 
-        string heldText = Core.questManager.GetHeldAnimalCount().ToString();
-        if(holdingLabel.labels[0].text != heldText)
+        if(numHeld != Core.questManager.GetHeldAnimalCount())
         {
-            holdingLabel.labels[0].text = heldText;
+            numHeld = Core.questManager.GetHeldAnimalCount();
+            holdingLabel.labels[0].text = numHeld.ToString();
             holdingLabel.Align(0.5f);
         }
     }
