@@ -185,8 +185,8 @@ public class DecorConfigPanel : Panel
 						if (animalDecorChip.bg.hitRect.Contains(chipTouchPosition))
 						{
 							didDrop = true;
-							penData.decorSet.SetDecorForIndex(this.dragChip.decorData, animalDecorChip.penSlotIndex);
 							penData.decorSet.SetDecorForIndex(animalDecorChip.decorData, this.dragChip.penSlotIndex);
+							penData.decorSet.SetDecorForIndex(this.dragChip.decorData, animalDecorChip.penSlotIndex);
 							this.dragAnimalChip.decorData = animalDecorChip.decorData;
 							animalDecorChip.decorData = this.dragChip.decorData;
 							FXPlayer.DragHatFromStorage();
