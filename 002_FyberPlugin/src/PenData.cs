@@ -40,13 +40,13 @@ public class PenData {
 		this.slug = RXRandom.GenerateRandomString(10);
 		if (animalData != null) {
 			CalculateLevelVars();
+
+			this.awakeTimer.ticksLeft = levelMaxAwakeTicks;
+			this.buildTimer.ticksLeft = animalData.buildTicks;
+
+			this.awakeTimer.name = "awake_"+animalData.slug;
+			this.buildTimer.name = "build_"+animalData.slug;
 		}
-
-		this.awakeTimer.ticksLeft = levelMaxAwakeTicks;
-		this.buildTimer.ticksLeft = animalData.buildTicks;
-
-		this.awakeTimer.name = "awake_"+animalData.slug;
-		this.buildTimer.name = "build_"+animalData.slug;
 
 		this.wakeUpBonus = 0;
 
